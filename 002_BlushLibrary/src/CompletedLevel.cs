@@ -1,0 +1,42 @@
+using System;
+using System.Xml.Serialization;
+
+namespace BlushLibrary
+{
+    // The completed level, which is serializable so that level select menu knows how many levels are complete
+    // can keep track of tokens collected and moves.
+    [Serializable]
+    public class CompletedLevel
+    {
+        private int levelId;
+        private int underPar;
+        private int allTokens;
+
+        public CompletedLevel()
+        {
+        }
+
+        public CompletedLevel(int lid, int movs, int toks)
+        {
+            this.levelId = lid;
+            this.underPar = movs;
+            this.allTokens = toks;
+        }
+
+        public int LevelId
+        {
+            get { return this.levelId; }
+            set { this.levelId = value; }
+        }
+        public int NumMoves
+        {
+            get { return this.underPar; }
+            set { this.underPar = value; }
+        }
+        public int NumTokens
+        {
+            get { return this.allTokens; }
+            set { this.allTokens = value; }
+        }
+    }
+}
