@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Blush;
-using Blush.GOs;
 using BlushLibrary;
 namespace Blush
 {
@@ -185,7 +184,7 @@ namespace Blush
                             else if (button is ControlMenuButton)
                             {
                                 bool clickButton = button.clickedInside(mouseX, mouseY);
-                                if (clickButton && ((ControlMenuButton)button).ButtonContents == ControlMenuButton.ButtonType.drawpath)
+                                if (clickButton && ((ControlMenuButton)button).ButtonContents == ControlMenuButton.ButtonType.Draw_Menu)
                                 {
                                     // Draw path cannot be selected again while drawing is already
                                     // active.
@@ -195,7 +194,7 @@ namespace Blush
                                     }
 
                                 }
-                                else if (clickButton && ((ControlMenuButton)button).ButtonContents == ControlMenuButton.ButtonType.erasepath)
+                                else if (clickButton && ((ControlMenuButton)button).ButtonContents == ControlMenuButton.ButtonType.Minion_Menu)
                                 {
                                     menuButtonSelected = button;
                                 }
@@ -265,7 +264,7 @@ namespace Blush
                 {
                     // Releasing over the draw path button while drawing ends draw mode; this cast
                     // assumes the selected button is a ControlMenuButton.
-                    if (menuButtonSelected != null && ((ControlMenuButton)menuButtonSelected).ButtonContents == (ControlMenuButton.ButtonType.drawpath))
+                    if (menuButtonSelected != null && ((ControlMenuButton)menuButtonSelected).ButtonContents == (ControlMenuButton.ButtonType.Draw_Menu))
                     {
                         hasDraw = false;
                         ge.setLERequest(new LERequest(LERequest.UNPRESSED_MENU_BUTTON, menuButtonSelected, mouseX, mouseY));
@@ -298,7 +297,7 @@ namespace Blush
                     }
                     else if (menuButtonSelected is ControlMenuButton)
                     {
-                        if (((ControlMenuButton)menuButtonSelected).ButtonContents == ControlMenuButton.ButtonType.drawpath)
+                        if (((ControlMenuButton)menuButtonSelected).ButtonContents == ControlMenuButton.ButtonType.Draw_Menu)
                         {
                             // Sets hasDraw on release so the next press goes to the draw branch
                             // above.
@@ -310,7 +309,7 @@ namespace Blush
                             }
 
                         }
-                        else if (((ControlMenuButton)menuButtonSelected).ButtonContents == ControlMenuButton.ButtonType.erasepath)
+                        else if (((ControlMenuButton)menuButtonSelected).ButtonContents == ControlMenuButton.ButtonType.Minion_Menu)
                         {
                             ge.setLERequest(new LERequest(LERequest.RELEASE_ERASE, menuButtonSelected, mouseX, mouseY));
                             menuButtonSelected = null;
@@ -318,12 +317,12 @@ namespace Blush
                     }
                     else if (menuButtonSelected is ControlButton)
                     {
-                        if (((ControlButton)menuButtonSelected).ButtonContents == ControlButton.ButtonType.adddraw)
+                        if (((ControlButton)menuButtonSelected).ButtonContents == ControlButton.ButtonType.Save_Menu)
                         {
                             ge.setLERequest(new LERequest(LERequest.RELEASE_ADD_ON_MENU, itemMenu, mouseX, mouseY));
                             menuButtonSelected = null;
                         }
-                        else if (((ControlButton)menuButtonSelected).ButtonContents == ControlButton.ButtonType.erasedraw)
+                        else if (((ControlButton)menuButtonSelected).ButtonContents == ControlButton.ButtonType.Cancel_Menu)
                         {
                             ge.setLERequest(new LERequest(LERequest.RELEASE_REMOVE_ON_MENU, itemMenu, mouseX, mouseY));
                             menuButtonSelected = null;

@@ -319,9 +319,9 @@ namespace Blush
             List<GameObj> objList = initializeCurrentList();
 
             //Edit the list per the function
-            Platform newPlatform = new Platform(translatePosition(pos), GameObj.objectColor.BLUE, null, false);
+            Platform newPlatform = new Platform(translatePosition(pos), GameObj.objectColor.Blue, null, false);
             // Newly placed platforms start as BLUE going to BLUE2.
-            newPlatform.EndColor = GameObj.objectColor.BLUE2;
+            newPlatform.EndColor = GameObj.objectColor.Blue;
             //these were a weird size before
             newPlatform.SEBound = new Vector2(0,0);
             objList.Add(newPlatform);
@@ -339,7 +339,7 @@ namespace Blush
             // Sits the bucket 3 units above the platform's top edge: a platform at y 500 with
             // height 20 puts the bucket at y 487.
             buck.Position = plat.Position - new Vector2(0, (plat.getH() / 2) + 3);
-            buck.Color = GameObj.objectColor.BLUE2;
+            buck.Color = GameObj.objectColor.Blue;
 
             //Find the index of the passed platform
             int index = 0;
@@ -440,7 +440,7 @@ namespace Blush
             List<GameObj> objList = initializeCurrentList();
 
             //Edit the list per the function
-            Token newToken = new Token(translatePosition(pos), GameObj.objectColor.BLUE);
+            Token newToken = new Token(translatePosition(pos), GameObj.objectColor.Blue);
             objList.Add(newToken);
 
             //and put all of this in the undo stack
@@ -661,19 +661,19 @@ namespace Blush
             // The fan direction decides orientation: UP and DOWN give a horizontal platform, LEFT
             // and RIGHT a vertical one. The two later checks end in the same result because &&
             // binds tighter than ||.
-            if (fanDir == Platform.fanDirection.DOWN || fanDir == Platform.fanDirection.UP)
+            if (fanDir == Platform.fanDirection.Down || fanDir == Platform.fanDirection.Up)
             {
                 pl.Vertical = false;
             }
-            if (fanDir == Platform.fanDirection.RIGHT || fanDir == Platform.fanDirection.LEFT)
+            if (fanDir == Platform.fanDirection.Right || fanDir == Platform.fanDirection.Left)
             {
                 pl.Vertical = true;
             }
-            if (pl.Vertical && fanDir == Platform.fanDirection.UP || fanDir == Platform.fanDirection.DOWN)
+            if (pl.Vertical && fanDir == Platform.fanDirection.Up || fanDir == Platform.fanDirection.Down)
             {
                 pl.Vertical = false;
             }
-            if (!pl.Vertical && fanDir == Platform.fanDirection.LEFT || fanDir == Platform.fanDirection.RIGHT)
+            if (!pl.Vertical && fanDir == Platform.fanDirection.Left || fanDir == Platform.fanDirection.Right)
             {
                 pl.Vertical = true;
             }

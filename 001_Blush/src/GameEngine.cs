@@ -733,7 +733,7 @@ namespace Blush
                             }
                             else BlushLibrary.Content.throwSE.Play();
                         }
-                        else if (levSelRef.getVerticleButton() == LevelSelector.VerticleButton.Back)
+                        else if (levSelRef.getVerticleButton() == LevelSelector.VerticleButton.WorldMap)
                         {
                             state.Mode = GameState.GameMode.WorldMap;
                             worldMap.updateWorldLocks();
@@ -961,7 +961,7 @@ namespace Blush
                     if(state.Checkpoint != null)
                         state.revertToCheckpoint();
                 }
-                if(pauseMenu.getSelection(pauseMenu.getPointer()) == PauseMenu.Mode.Replayizzle)
+                if(pauseMenu.getSelection(pauseMenu.getPointer()) == PauseMenu.Mode.Reset)
                 {
                     state.resetLevel();
                     state.Mode = GameState.GameMode.Playing;
@@ -1034,18 +1034,18 @@ namespace Blush
                 // The hit button is assumed to be a LevelSelectorButton. For any other type, lsb
                 // is null and reading ButtonContents throws.
                 LevelSelectorButton lsb = LSReq.HitButton as LevelSelectorButton;
-                if (lsb.ButtonContents == LevelSelectorButton.ButtonType.Next)
+                if (lsb.ButtonContents == LevelSelectorButton.ButtonType.left)
                 {
                     // Next calls moveLeft and Previous calls moveRight.
                     levSelRef.moveLeft();
                     LSReq = null;
                 }
-                else if (lsb.ButtonContents == LevelSelectorButton.ButtonType.Previous)
+                else if (lsb.ButtonContents == LevelSelectorButton.ButtonType.right)
                 {
                     levSelRef.moveRight();
                     LSReq = null;
                 }
-                else if (lsb.ButtonContents == LevelSelectorButton.ButtonType.Level)
+                else if (lsb.ButtonContents == LevelSelectorButton.ButtonType.load)
                 {
                     if (state.isLevelUnlocked(levSelRef.SelectedIndex) || !restrictLevels)
                     {
@@ -1054,13 +1054,13 @@ namespace Blush
                     }
                     LSReq = null;
                 }
-                else if (lsb.ButtonContents == LevelSelectorButton.ButtonType.Back)
+                else if (lsb.ButtonContents == LevelSelectorButton.ButtonType.back)
                 {
                     state.Mode = GameState.GameMode.ChooseLevel;
                     WorldMap.manuallyResetTimer();
                     LSReq = null; 
                 }
-                else if (lsb.ButtonContents == LevelSelectorButton.ButtonType.Delete)
+                else if (lsb.ButtonContents == LevelSelectorButton.ButtonType.delete)
                 {
                     // Delete does not clear LSReq, unlike the other branches.
                     levSelRef.deleteCustomLevel();
@@ -1085,13 +1085,13 @@ namespace Blush
                     {
                         geti = 1;
                     }
-                    else if (ib.ButtonContents == ItemButton.ButtonType.Pizzy)
+                    else if (ib.ButtonContents == ItemButton.ButtonType.Character)
                     {
                         // The character item cannot be picked while a character already exists. -1
                         // means nothing to select.
                         geti = LevEditorRef.getNoMorePizzy() ? -1 : 0;
                     }
-                    else if (ib.ButtonContents == ItemButton.ButtonType.Pizza)
+                    else if (ib.ButtonContents == ItemButton.ButtonType.Coin)
                     {
                         geti = 2;
                     }
@@ -1115,7 +1115,7 @@ namespace Blush
                             return;
                         }
                         ItemButton ibi = (ItemButton)LEreq.getHitButton();
-                        if (ibi != null && ibi.ButtonContents == ItemButton.ButtonType.Pizzy)
+                        if (ibi != null && ibi.ButtonContents == ItemButton.ButtonType.Character)
                         {
                             if (!LevEditorRef.getNoMorePizzy())
                             {
@@ -1146,7 +1146,7 @@ namespace Blush
                     {
                         Editor.addPlatform(pos);
                     }
-                    else if (ib2.ButtonContents == ItemButton.ButtonType.Pizzy)
+                    else if (ib2.ButtonContents == ItemButton.ButtonType.Character)
                     {
                         // Only one character start position is allowed. Placing one sets the flag
                         // that blocks another.
@@ -1156,7 +1156,7 @@ namespace Blush
                             LevEditorRef.setNoMorePizzy(true);
                         }
                     }
-                    else if (ib2.ButtonContents == ItemButton.ButtonType.Pizza)
+                    else if (ib2.ButtonContents == ItemButton.ButtonType.Coin)
                     {
                         Editor.addToken(pos);
                     }
@@ -1221,7 +1221,7 @@ namespace Blush
                             isTesting = true;
                         }
                     }
-                    if (button.ButtonContents == ControlButton.ButtonType.Cancel)
+                    if (button.ButtonContents == ControlButton.ButtonType.Exit)
                     {
                         this.levSelRef.openLevSel(WorldMap.World.Custom);
                         state.Mode = GameState.GameMode.ChooseLevel;
@@ -1232,19 +1232,19 @@ namespace Blush
                         // AudioPlaying flag.
                         MediaPlayer.Play(BlushLibrary.Content.menuSong);
                     }
-                    if (button.ButtonContents == ControlButton.ButtonType.LeftArrow)
+                    if (button.ButtonContents == ControlButton.ButtonType.BG_left)
                     {
                         Editor.prevBG();
                     }
-                    if (button.ButtonContents == ControlButton.ButtonType.RightArrow)
+                    if (button.ButtonContents == ControlButton.ButtonType.BG_right)
                     {
                         Editor.nextBG();
                     }
-                    if (button.ButtonContents == ControlButton.ButtonType.LeftMusicArrow)
+                    if (button.ButtonContents == ControlButton.ButtonType.Music_left)
                     {
                         Editor.prevBGSong();
                     }
-                    if (button.ButtonContents == ControlButton.ButtonType.RightMusicArrow)
+                    if (button.ButtonContents == ControlButton.ButtonType.Music_right)
                     {
                         Editor.nextBGSong();
                     }
@@ -1554,7 +1554,7 @@ namespace Blush
             // throw is allowed 30 frames later.
             if (wannaThrow && character.ThrowCoolDown == 0)
             {
-                character.CharacterState = Character.characterState.Throw;
+                character.CharacterState = Character.characterState.Throwing;
                 BlushLibrary.Content.throwSE.Play();
 
                 Paint paint = new Paint(new Vector2(

@@ -341,7 +341,7 @@ namespace Blush
 
                         // Only these colours carry an effect sprite drawn under or over the
                         // platform.
-                        if (p.Color == GameObj.objectColor.color3 || p.Color == GameObj.objectColor.color7 || p.Color == GameObj.objectColor.color2 || p.Color == GameObj.objectColor.color6 || p.Color == GameObj.objectColor.color5) {
+                        if (p.Color == GameObj.objectColor.Red || p.Color == GameObj.objectColor.Orange || p.Color == GameObj.objectColor.Blue || p.Color == GameObj.objectColor.Purple || p.Color == GameObj.objectColor.Green) {
                             //Fan, cloud, arrow, ice
                      
                                  //first, draw effects
@@ -356,7 +356,7 @@ namespace Blush
 
                                 float spriteEffect = 1.0f;
                                 float drawRotation = effects.Rotation;
-                                if (p.Color == GameObj.objectColor.color2 || p.Color == GameObj.objectColor.color6)//arrow
+                                if (p.Color == GameObj.objectColor.Blue || p.Color == GameObj.objectColor.Purple)//arrow
                                 {
                                     // Exact float compare against pi/2; any other stored rotation
                                     // skips this branch.
@@ -368,7 +368,7 @@ namespace Blush
                                         drawRotation = Convert.ToSingle(Math.PI);
                                     }
 
-                                    if (p.Color == GameObj.objectColor.color6 && p.Vertical == true)
+                                    if (p.Color == GameObj.objectColor.Purple && p.Vertical == true)
                                     {
                                         drawRotation += Convert.ToSingle(Math.PI);
                                     }
@@ -382,21 +382,21 @@ namespace Blush
                                 else
                                 {
                                     //fan
-                                    if (p.Color == GameObj.objectColor.color3)
+                                    if (p.Color == GameObj.objectColor.Red)
                                     {
 
-                                        // fanDirection.left keeps the stored rotation.
+                                        // fanDirection.Left keeps the stored rotation.
                                         switch (p.FanDirection)
                                         {
-                                            case Platform.fanDirection.right:
+                                            case Platform.fanDirection.Right:
                                                 //goes left by default, no rotation change needed
                                                 drawRotation = -1 * Convert.ToSingle(Math.PI);
                                                 break;
-                                            case Platform.fanDirection.down:
+                                            case Platform.fanDirection.Down:
                                                 drawRotation = -1 * Convert.ToSingle(Math.PI) / 2;
 
                                                 break;
-                                            case Platform.fanDirection.up:
+                                            case Platform.fanDirection.Up:
                                                 drawRotation = Convert.ToSingle(Math.PI) / 2;
 
                                                 break;
@@ -404,7 +404,7 @@ namespace Blush
                                                 break;
                                         }
                                     }
-                                    else if (p.Color == GameObj.objectColor.color7)//cloud
+                                    else if (p.Color == GameObj.objectColor.Orange)//cloud
                                     {
                                         //cloud
                                         if (p.Vertical)
@@ -414,7 +414,7 @@ namespace Blush
 
                                 //display arrows
                                 Vector2 directionalOffset = new Vector2(0, 0);
-                                if (p.Color == GameObj.objectColor.color6)
+                                if (p.Color == GameObj.objectColor.Purple)
                                 {
                                     // Vertical is a bool, so one of the first two branches is
                                     // always taken and the final else never runs.
@@ -433,7 +433,7 @@ namespace Blush
                                         directionalOffset += new Vector2(getScale() * 0.1f * effects.Scale * (effectText.Width / (3.5f * effects.FrameCount)), 0) * -1;
 
                                 }
-                                else if (p.Color == GameObj.objectColor.color2)
+                                else if (p.Color == GameObj.objectColor.Blue)
                                 {
                                     if (!p.Vertical)
                                         directionalOffset += new Vector2(0, getScale() * 0.1f * effects.Scale * (effectText.Height / (3.5f)));
@@ -450,15 +450,15 @@ namespace Blush
                                         directionalOffset += new Vector2(0, getScale() * 0.1f * effects.Scale * (txt.Height / 2));
                                     }
                                 }
-                                else if (p.Color == GameObj.objectColor.color3)
+                                else if (p.Color == GameObj.objectColor.Red)
                                 {
-                                    if (p.Vertical && p.FanDirection == Platform.fanDirection.down)
+                                    if (p.Vertical && p.FanDirection == Platform.fanDirection.Down)
                                         directionalOffset += new Vector2(-1 * (getScale() * 0.1f * effects.Scale * effectText.Width / (2 * effects.FrameCount)), 0);
-                                    else if (p.Vertical && p.FanDirection == Platform.fanDirection.up)
+                                    else if (p.Vertical && p.FanDirection == Platform.fanDirection.Up)
                                         directionalOffset += new Vector2(getScale() * 0.1f * effects.Scale * effectText.Width / (2 * effects.FrameCount), 0);
-                                    else if (!p.Vertical && p.FanDirection == Platform.fanDirection.left)
+                                    else if (!p.Vertical && p.FanDirection == Platform.fanDirection.Left)
                                         directionalOffset += new Vector2(0, -1 * (getScale() * 0.1f * effects.Scale * effectText.Height / 2));
-                                    else if (!p.Vertical && p.FanDirection == Platform.fanDirection.right)
+                                    else if (!p.Vertical && p.FanDirection == Platform.fanDirection.Right)
                                         directionalOffset += new Vector2(0, getScale() * 0.1f * effects.Scale * effectText.Height / 2);
 
                                    
@@ -511,7 +511,7 @@ namespace Blush
                         {
                            
 
-                            if (go.Color == GameObj.objectColor.color2 || go.Color == GameObj.objectColor.color6)
+                            if (go.Color == GameObj.objectColor.Blue || go.Color == GameObj.objectColor.Purple)
                             {
                                 // Arrow colours show their travel range as a rectangle from
                                 // NWBound to SEBound.

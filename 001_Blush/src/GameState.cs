@@ -12,7 +12,7 @@ using Box2DX.Collision;
 using Box2DX.Common;
 using Box2DX.Dynamics;
 using BlushLibrary;
-using BlushLibrary.GameObj;
+using static BlushLibrary.GameObj;
 
 namespace Blush
 {

@@ -183,11 +183,11 @@ namespace Blush
             //INDEXED:0
             //Selection pane buttons - Squares for the items, and the platforms
             allGUIcomp[0] = new ItemButton(213, 612, 80, 70);
-            ((ItemButton)allGUIcomp[0]).ButtonContents = ItemButton.ButtonType.Characters;
+            ((ItemButton)allGUIcomp[0]).ButtonContents = ItemButton.ButtonType.Character;
             ((ItemButton)allGUIcomp[0]).initValues(this.sel_items, 195, 587);
 
             allGUIcomp[1] = new ItemButton(293, 612, 156, 70);
-            ((ItemButton)allGUIcomp[1]).ButtonContents = ItemButton.ButtonType.Platforms;
+            ((ItemButton)allGUIcomp[1]).ButtonContents = ItemButton.ButtonType.Platform;
             ((ItemButton)allGUIcomp[1]).initValues(this.sel_plat, 268, 591);
             //INDEXED:2
             //Selection pane buttons - undo clear save and test
@@ -211,7 +211,7 @@ namespace Blush
             //INDEXED:6
             //Trash selection and delete button
             allGUIcomp[6] = new ItemButton(449, 612, 80, 70);
-            ((ItemButton)allGUIcomp[6]).ButtonContents = ItemButton.ButtonType.Delete;
+            ((ItemButton)allGUIcomp[6]).ButtonContents = ItemButton.ButtonType.Trash;
             ((ItemButton)allGUIcomp[6]).initValues(this.sel_trash, 432, 588);
 
             allGUIcomp[7] = new ItemButton(530, 600, 100, 100);
@@ -220,24 +220,24 @@ namespace Blush
             //INDEXED:8
             //Scroller buttons that flips the pages
             allGUIcomp[8] = new ControlButton(683, 563, 60, 60);
-            ((ControlButton)allGUIcomp[8]).ButtonContents = ControlButton.ButtonType.BG_LEFT;
+            ((ControlButton)allGUIcomp[8]).ButtonContents = ControlButton.ButtonType.BG_left;
             ((ControlButton)allGUIcomp[8]).initValues(this.bg_left_b, this.bg_left_g, this.sel_items, 660, 532);
 
             allGUIcomp[9] = new ControlButton(743, 563, 60, 60);
-            ((ControlButton)allGUIcomp[9]).ButtonContents = ControlButton.ButtonType.BG_RIGHT;
+            ((ControlButton)allGUIcomp[9]).ButtonContents = ControlButton.ButtonType.BG_right;
             ((ControlButton)allGUIcomp[9]).initValues(this.bg_right_b, this.bg_right_g, this.sel_items, 716, 532);
 
             allGUIcomp[10] = new ControlButton(683, 623, 60, 60);
-            ((ControlButton)allGUIcomp[10]).ButtonContents = ControlButton.ButtonType.MUS_LEFT;
+            ((ControlButton)allGUIcomp[10]).ButtonContents = ControlButton.ButtonType.Music_left;
             ((ControlButton)allGUIcomp[10]).initValues(this.mus_left_b, this.mus_left_g, this.sel_items, 660, 592);
 
             allGUIcomp[11] = new ControlButton(743, 623, 60, 60);
-            ((ControlButton)allGUIcomp[11]).ButtonContents = ControlButton.ButtonType.MUS_RIGHT;
+            ((ControlButton)allGUIcomp[11]).ButtonContents = ControlButton.ButtonType.Music_right;
             ((ControlButton)allGUIcomp[11]).initValues(this.mus_right_b, this.mus_right_g, this.sel_items, 716, 592);
             //INDEXED:12
             //Back button
             allGUIcomp[12] = new ControlButton(22, 22, 45, 45);
-            ((ControlButton)allGUIcomp[12]).ButtonContents = ControlButton.ButtonType.RETURN;
+            ((ControlButton)allGUIcomp[12]).ButtonContents = ControlButton.ButtonType.Exit;
             ((ControlButton)allGUIcomp[12]).initValues(this.return_arrow, this.return_arrow, this.sel_items, -13, -13);
         }
 
@@ -281,7 +281,7 @@ namespace Blush
                 if (button.getTexture() != null)
                 {
                     //Special case - Return button
-                    if (button is ControlButton && ((ControlButton)button).ButtonContents == ControlButton.ButtonType.RETURN)
+                    if (button is ControlButton && ((ControlButton)button).ButtonContents == ControlButton.ButtonType.Exit)
                     {
                         // The Return arrow is a small texture, so it is drawn at its own box
                         // corner, (22, 22).
@@ -311,7 +311,7 @@ namespace Blush
                     {
                         // The Characters button gets no highlight once noMorePizzy is set, so it
                         // does not look pickable when no more characters may be placed.
-                        if (((ItemButton)button).ButtonContents != ItemButton.ButtonType.Characters || (!this.noMorePizzy))
+                        if (((ItemButton)button).ButtonContents != ItemButton.ButtonType.Character || (!this.noMorePizzy))
                         {
                             spriteBatch.Draw(((ItemButton)button).getHighlite(), ((ItemButton)button).getHighliteXY(),
                                 null, Color.White, 0f, new Vector2(0f, 0f), 1f, SpriteEffects.None, buttonLayer);

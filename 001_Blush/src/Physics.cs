@@ -117,33 +117,33 @@ namespace Blush
         {
             GameObj.objectType A = a.getType();
             GameObj.objectType B = b.getType();
-            if ((A == GameObj.objectType.CHARACTER || A == GameObj.objectType.PAINT || A == GameObj.objectType.MINION) && B == GameObj.objectType.PLAT)
+            if ((A == GameObj.objectType.Character || A == GameObj.objectType.Glob || A == GameObj.objectType.Minion) && B == GameObj.objectType.Platform)
             {
                 if (a is Character)
                 {
                     ((Character)a).LastBucket = false;
                 }
 
-                if (A == GameObj.objectType.CHARACTER && !((Character)a).CanBlendGreen)
+                if (A == GameObj.objectType.Character && !((Character)a).CanBlendGreen)
                 {
                     return;
                 }
                 blend(a, b);
             }
-            else if ((B == GameObj.objectType.CHARACTER || B == GameObj.objectType.PAINT || B == GameObj.objectType.MINION) && A == GameObj.objectType.PLAT)
+            else if ((B == GameObj.objectType.Character || B == GameObj.objectType.Glob || B == GameObj.objectType.Minion) && A == GameObj.objectType.Platform)
             {
                 if (b is Character)
                 {
                     ((Character)b).LastBucket = false;
                 }
 
-                if (B == GameObj.objectType.CHARACTER && !((Character)b).CanBlendGreen)
+                if (B == GameObj.objectType.Character && !((Character)b).CanBlendGreen)
                 {
                     return;
                 }
                 blend(b, a);
             }
-            else if (A == GameObj.objectType.CHARACTER || (A == GameObj.objectType.PAINT && B == GameObj.objectType.BUCKET))
+            else if (A == GameObj.objectType.Character || (A == GameObj.objectType.Glob && B == GameObj.objectType.Bucket))
             {
                 if (a is Character)
                 {
@@ -152,11 +152,11 @@ namespace Blush
 
                 a.Color = b.Color;
 
-                ((Bucket)b).BucketState = Bucket.bucketState.EMPTY;
+                ((Bucket)b).BucketState = Bucket.bucketState.Splashing;
                 Content.landInBuckSE.Play();
                 ((Bucket)b).SplashAnim();
             }
-            else if (B == GameObj.objectType.CHARACTER || (B == GameObj.objectType.PAINT && A == GameObj.objectType.BUCKET))
+            else if (B == GameObj.objectType.Character || (B == GameObj.objectType.Glob && A == GameObj.objectType.Bucket))
             {
                 if (b is Character)
                 {
@@ -164,7 +164,7 @@ namespace Blush
                 }
                 b.Color = a.Color;
 
-                ((Bucket)a).BucketState = Bucket.bucketState.EMPTY;
+                ((Bucket)a).BucketState = Bucket.bucketState.Splashing;
                 Content.landInBuckSE.Play();
                 ((Bucket)a).SplashAnim();
             }
@@ -221,19 +221,19 @@ namespace Blush
 
             switch (p)
             {
-                case GameObj.objectColor.RED:
+                case GameObj.objectColor.Red:
                     red(a, plat);
                     break;
-                case GameObj.objectColor.YELLOW:
+                case GameObj.objectColor.Yellow:
                     yellow(a, plat);
                     break;
-                case GameObj.objectColor.GREEN:
+                case GameObj.objectColor.Green:
                     green(a, plat);
                     break;
-                case GameObj.objectColor.PURPLE:
+                case GameObj.objectColor.Purple:
                     purple(a, plat, level);
                     break;
-                case GameObj.objectColor.ORANGE:
+                case GameObj.objectColor.Orange:
                     orange(a, plat);
                     break;
             }
@@ -245,13 +245,13 @@ namespace Blush
             GameObj.objectColor p = plat.Color;
             switch (p)
             {
-                case GameObj.objectColor.RED:
+                case GameObj.objectColor.Red:
                     red(a, plat);
                     break;
-                case GameObj.objectColor.BLUE:
+                case GameObj.objectColor.Blue:
                     blue(a, plat, level);
                     break;
-                case GameObj.objectColor.PURPLE:
+                case GameObj.objectColor.Purple:
                     purple(a, plat, level);
                     break;
             }
@@ -265,7 +265,7 @@ namespace Blush
             // alone. Cooldown is counted down once per Simulate call.
             if (p is Platform && ((Platform)p).BlendCoolDown >= 1)
             {
-                ((Platform)p).PlatformState = Platform.platformState.BUSY;
+                ((Platform)p).PlatformState = Platform.platformState.Blending;
                 return;
             }
 
@@ -277,7 +277,7 @@ namespace Blush
             //Do not let the character blend in the same bucket they thrown.
             if (a is Character && ((Character)a).TouchedCount > previousTouchCount)
             {
-                ((Platform)p).PlatformState = Platform.platformState.BUSY;
+                ((Platform)p).PlatformState = Platform.platformState.Blending;
                 return;
             }
             //Blending into platforms are restricted.  Blending into objects have no restrictions.
@@ -288,17 +288,17 @@ namespace Blush
 
             if (p is Platform)
             {
-                ((Platform)p).PlatformState = Platform.platformState.IDLE;
+                ((Platform)p).PlatformState = Platform.platformState.Still;
             }
 
             //Play sound effect when not blending with the same colour
-            if (a.Color != p.Color && p.Color != GameObj.objectColor.BLACK && a.Color != GameObj.objectColor.NONE)
+            if (a.Color != p.Color && p.Color != GameObj.objectColor.Black && a.Color != GameObj.objectColor.White)
             {
                 Content.blendSE.Play();
                 level.MovesMade++;
                 // Blending into an already orange target teleports at once using the pre-mix
                 // colour. The orange check after mixing covers targets that only became orange.
-                if (p.Color == GameObj.objectColor.ORANGE)
+                if (p.Color == GameObj.objectColor.Orange)
                 {
                     if (p is Minion)
                     {
@@ -319,7 +319,7 @@ namespace Blush
 
             if (p is Platform)
             {
-                if (p.Color == GameObj.objectColor.ORANGE)
+                if (p.Color == GameObj.objectColor.Orange)
                 {
                     orangeList.Add((Platform)p);
                     orange(a, p);
@@ -332,7 +332,7 @@ namespace Blush
 
                 // Only blue and purple need a moving body. Any other colour on a dynamic platform
                 // queues a swap back to a static clone.
-                if (p.getBody().IsDynamic() && p.Color != GameObj.objectColor.BLUE && p.Color != GameObj.objectColor.PURPLE)
+                if (p.getBody().IsDynamic() && p.Color != GameObj.objectColor.Blue && p.Color != GameObj.objectColor.Purple)
                 {
                     //Need to schedule the platform to get replaced by a static one
                     replaceMePlat = (Platform)p;
@@ -340,7 +340,7 @@ namespace Blush
                 }
                 ((Platform)p).BlendCoolDown = Platform.coolDownDuration;
 
-                if (a.getType() == GameObj.objectType.CHARACTER)
+                if (a.getType() == GameObj.objectType.Character)
                 {
                     ((Character)a).ActedSinceBlend = false;
                 }
@@ -355,7 +355,7 @@ namespace Blush
         //Blend unconditionally.  Used for movement.
         private static void unconditionalBlend(GameObj a, GameObj p)
         {
-            if (a.Color != p.Color && p.Color != GameObj.objectColor.BLACK && a.Color != GameObj.objectColor.NONE)
+            if (a.Color != p.Color && p.Color != GameObj.objectColor.Black && a.Color != GameObj.objectColor.White)
             {
                 Content.blendSE.Play();
                 level.MovesMade++;
@@ -363,14 +363,14 @@ namespace Blush
             p.Color = Utils.getColorMixture(a.Color, p.Color);
             ((Platform)p).BlendCoolDown = Platform.coolDownDuration;
 
-            if (p.getBody().IsDynamic() && p.Color != GameObj.objectColor.BLUE && p.Color != GameObj.objectColor.PURPLE)
+            if (p.getBody().IsDynamic() && p.Color != GameObj.objectColor.Blue && p.Color != GameObj.objectColor.Purple)
             {
                 replaceMePlat = (Platform)p;
                 replaceMeDynamic = false;
             }
             ((Platform)p).BlendCoolDown = Platform.coolDownDuration;
 
-            if (a.getType() == GameObj.objectType.CHARACTER)
+            if (a.getType() == GameObj.objectType.Character)
             {
                 ((Character)a).ActedSinceBlend = false;
             }
@@ -405,11 +405,11 @@ namespace Blush
 
             // Each fan pushes only within H = 20 units in front of its face, and only within the
             // platform's extent across that axis.
-            if (((Platform)plat).FanDirection == Platform.fanDirection.up && pp.Y > ap.Y && pp.Y - ap.Y < H && ap.X < pp.X + plat.getW() / 2 && ap.X > pp.X - plat.getW() / 2)
+            if (((Platform)plat).FanDirection == Platform.fanDirection.Up && pp.Y > ap.Y && pp.Y - ap.Y < H && ap.X < pp.X + plat.getW() / 2 && ap.X > pp.X - plat.getW() / 2)
             {
                 if (a is Character)
                 {
-                    ((Character)a).CharacterState = Character.characterState.RAINING;
+                    ((Character)a).CharacterState = Character.characterState.OnFan;
                 }
                 // This cuts the velocity on the fan's axis by 10% each time it runs, before the
                 // force is added, to soften arrival in the air column.
@@ -417,31 +417,31 @@ namespace Blush
 
                 a.getBody().ApplyForce(Utils.Convert(upForce), a.getBody().GetPosition());
             }
-            if (((Platform)plat).FanDirection == Platform.fanDirection.down && pp.Y < ap.Y && ap.Y - pp.Y < H && ap.X < pp.X + plat.getW() / 2 && ap.X > pp.X - plat.getW() / 2)
+            if (((Platform)plat).FanDirection == Platform.fanDirection.Down && pp.Y < ap.Y && ap.Y - pp.Y < H && ap.X < pp.X + plat.getW() / 2 && ap.X > pp.X - plat.getW() / 2)
             {
                 if (a is Character)
                 {
-                    ((Character)a).CharacterState = Character.characterState.RAINING;
+                    ((Character)a).CharacterState = Character.characterState.OnFan;
                 }
 
                 a.getBody().ApplyForce(Utils.Convert(upForce * -1), a.getBody().GetPosition());
             }
 
-            if (((Platform)plat).FanDirection == Platform.fanDirection.left && pp.X > ap.X && pp.X - ap.X < H && ap.Y < pp.Y + plat.getH() / 2 && ap.Y > pp.Y - plat.getH() / 2)
+            if (((Platform)plat).FanDirection == Platform.fanDirection.Left && pp.X > ap.X && pp.X - ap.X < H && ap.Y < pp.Y + plat.getH() / 2 && ap.Y > pp.Y - plat.getH() / 2)
             {
                 if (a is Character)
                 {
-                    ((Character)a).CharacterState = Character.characterState.RAINING;
+                    ((Character)a).CharacterState = Character.characterState.OnFan;
                 }
                 a.Body.SetLinearVelocity(Utils.Convert(new Vector2(a.Body.GetLinearVelocity().X * 0.9f, a.Body.GetLinearVelocity().Y)));//Damping to prevent splashing.
 
                 a.getBody().ApplyForce(Utils.Convert(sideForce), a.getBody().GetPosition());
             }
-            if (((Platform)plat).FanDirection == Platform.fanDirection.right && pp.X < ap.X && ap.X - pp.X < H && ap.Y < pp.Y + plat.getH() / 2 && ap.Y > pp.Y - plat.getH() / 2)
+            if (((Platform)plat).FanDirection == Platform.fanDirection.Right && pp.X < ap.X && ap.X - pp.X < H && ap.Y < pp.Y + plat.getH() / 2 && ap.Y > pp.Y - plat.getH() / 2)
             {
                 if (a is Character)
                 {
-                    ((Character)a).CharacterState = Character.characterState.RAINING;
+                    ((Character)a).CharacterState = Character.characterState.OnFan;
                 }
                 a.Body.SetLinearVelocity(Utils.Convert(new Vector2(a.Body.GetLinearVelocity().X * 0.9f, a.Body.GetLinearVelocity().Y)));//Damping to prevent splashing.
 
@@ -544,7 +544,7 @@ namespace Blush
                 character.GreenTopLeft = false;
                 character.GreenBottomLeft = false;
 
-                if (p.Color == GameObj.objectColor.GREEN && nearPlat)
+                if (p.Color == GameObj.objectColor.Green && nearPlat)
                 {
                     //This conditional was reversed because everything was backwards...a bug.  threshold must be w/ >= and h/2 was w/2 so don't need to over push the user off the platform
                     if (Math.Abs(distX) >= p.getW() / 2 + character.getW() / 4)
@@ -701,7 +701,7 @@ namespace Blush
                             character.CanBlendGreen = true;
                         }
                     }
-                    else if (p.Color == GameObj.objectColor.GREEN && distY < 0)
+                    else if (p.Color == GameObj.objectColor.Green && distY < 0)
                     {
                         if (nearPlat)
                         {
@@ -953,7 +953,7 @@ namespace Blush
 
             foreach (GameObj o in objs)
             {
-                if (o.getType() == GameObj.objectType.PLAT)
+                if (o.getType() == GameObj.objectType.Platform)
                 {
                     platformList.Add((Platform)o);
                 }
@@ -989,9 +989,9 @@ namespace Blush
                     }
 
                     //Set character state to standing
-                    if (character.CharacterState == Character.characterState.WALKING && character.Velocity.X == 0)
+                    if (character.CharacterState == Character.characterState.Moving && character.Velocity.X == 0)
                     {
-                        character.CharacterState = Character.characterState.STANDING;
+                        character.CharacterState = Character.characterState.Still;
                     }
                 }
                 else if (o is Bucket)
@@ -1001,7 +1001,7 @@ namespace Blush
                     if (b.SplashAnimations.Count > 0 && b.SplashAnimations.Peek().Over)
                     {
                         b.SplashAnimations.Dequeue();
-                        b.BucketState = Bucket.bucketState.FULL;
+                        b.BucketState = Bucket.bucketState.Still;
                     }
                 }
                 else if (o is Minion)
@@ -1031,14 +1031,14 @@ namespace Blush
                 }
 
                 //Update orange list
-                if (p.Color == GameObj.objectColor.ORANGE)
+                if (p.Color == GameObj.objectColor.Orange)
                 {
                     // A platform can be added both here and in orangeListUpdate. Duplicates do not
                     // change which target orange() picks.
                     orangeList.Add(p);
                 }
 
-                if (p.Color == GameObj.objectColor.RED)
+                if (p.Color == GameObj.objectColor.Red)
                 {
                     // Squared distances are compared here, which avoids a square root. The
                     // ordering is the same as with true distances.
@@ -1061,7 +1061,7 @@ namespace Blush
                 }
 
                 //Determine if the platform is an orange platform
-                if (p.Color == GameObj.objectColor.ORANGE)
+                if (p.Color == GameObj.objectColor.Orange)
                 {
                     orangeListUpdate(p);
                 }
@@ -1103,32 +1103,32 @@ namespace Blush
             if (character.getAnimation().Over)
             {
                 character.getAnimation().reset();
-                if (character.CharacterState == Character.characterState.JUMP)
+                if (character.CharacterState == Character.characterState.Jumping)
                 {
                     // The JUMP end goes to STANDING if the character is either on a platform or in
                     // a bucket. The BUMP end below needs both.
                     if (character.IsOnPlatform || character.MyBucket != null)
                     {
-                        character.CharacterState = Character.characterState.STANDING;
+                        character.CharacterState = Character.characterState.Still;
                     }
                     else
                     {
-                        character.CharacterState = Character.characterState.FALLING;
+                        character.CharacterState = Character.characterState.Floating;
                     }
                 }
-                else if (character.CharacterState == Character.characterState.LANDING)
+                else if (character.CharacterState == Character.characterState.Landing)
                 {
-                    character.CharacterState = Character.characterState.STANDING;
+                    character.CharacterState = Character.characterState.Still;
                 }
-                else if (character.CharacterState == Character.characterState.BUMP)
+                else if (character.CharacterState == Character.characterState.OnGreen)
                 {
                     if (character.IsOnPlatform && character.MyBucket != null)
                     {
-                        character.CharacterState = Character.characterState.STANDING;
+                        character.CharacterState = Character.characterState.Still;
                     }
                     else
                     {
-                        character.CharacterState = Character.characterState.FALLING;
+                        character.CharacterState = Character.characterState.Floating;
                     }
                 }
             }
@@ -1137,9 +1137,9 @@ namespace Blush
             character.GreenRightEdge = false;
 
             // This is a fallback so a character held on a platform never stays FALLING.
-            if (character.IsOnPlatform && character.CharacterState == Character.characterState.FALLING)
+            if (character.IsOnPlatform && character.CharacterState == Character.characterState.Floating)
             {
-                character.CharacterState = Character.characterState.STANDING;
+                character.CharacterState = Character.characterState.Still;
             }
 
             //Simulate all physics calculation
@@ -1267,20 +1267,20 @@ namespace Blush
                     // means one earlier contact is still open.
                     if (c.TouchedCount == 1)
                     {
-                        c.CharacterState = Character.characterState.LANDING;
+                        c.CharacterState = Character.characterState.Landing;
                         Content.landSE.Play();
                     }
-                    else if (c.MyPlatform.Color == GameObj.objectColor.GREEN)
+                    else if (c.MyPlatform.Color == GameObj.objectColor.Green)
                     {
                         Content.greenSplatSE.Play();
                     }
                     else if ((c.Body.GetLinearVelocity().Equals(Utils.Convert(new Vector2(0, 0))) && c.MyPlatform != null &&
-                        c.MyPlatform.Color != GameObj.objectColor.YELLOW &&
-                        c.MyPlatform.Color != GameObj.objectColor.GREEN &&
-                        c.MyPlatform.Color != GameObj.objectColor.RED) ||
-                        (c.MyPlatform != null && c.Body.GetLinearVelocity().X == 0 && c.MyPlatform.Color == GameObj.objectColor.BLUE))
+                        c.MyPlatform.Color != GameObj.objectColor.Yellow &&
+                        c.MyPlatform.Color != GameObj.objectColor.Green &&
+                        c.MyPlatform.Color != GameObj.objectColor.Red) ||
+                        (c.MyPlatform != null && c.Body.GetLinearVelocity().X == 0 && c.MyPlatform.Color == GameObj.objectColor.Blue))
                     {
-                        c.CharacterState = Character.characterState.STANDING;
+                        c.CharacterState = Character.characterState.Still;
                     }
                 }
 
@@ -1298,7 +1298,7 @@ namespace Blush
                 processCollision(c, platform);
                 processCollisionPlatformInteractions(c, platform);
 
-                if (platform.Color == GameObj.objectColor.YELLOW)
+                if (platform.Color == GameObj.objectColor.Yellow)
                 {
                     c.YellowJump = true;
                 }
@@ -1390,7 +1390,7 @@ namespace Blush
 
                 // Paint hitting orange while another orange exists takes the teleport path and is
                 // not killed. Any other platform mixes with the paint and consumes it.
-                if (platform.Color == GameObj.objectColor.ORANGE && orangeList.Count > 1)
+                if (platform.Color == GameObj.objectColor.Orange && orangeList.Count > 1)
                 {
                     //This is basically a special case.
                     orange(paint, platform);
@@ -1548,12 +1548,12 @@ namespace Blush
                     platform = point.Shape1.GetBody().GetUserData() as Platform;
                     character.MyPlatform = platform;
                 }
-                if (character.CharacterState == Character.characterState.LANDING && character.getAnimation().Over)
+                if (character.CharacterState == Character.characterState.Landing && character.getAnimation().Over)
                 {
-                    character.CharacterState = Character.characterState.STANDING;
+                    character.CharacterState = Character.characterState.Still;
                 }
 
-                if (platform.Color == GameObj.objectColor.YELLOW)
+                if (platform.Color == GameObj.objectColor.Yellow)
                 {
                     character.YellowJump = true;
                 }

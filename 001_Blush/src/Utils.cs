@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using BlushLibrary.GameObj;
+using static BlushLibrary.GameObj;
 using Box2DX.Dynamics;
 using Box2DX.Collision;
 using Box2DX.Common;
@@ -55,11 +55,11 @@ namespace Blush
 				
 				colorWheel = new List<objectColor>();
 				colorWheel.Add(objectColor.Red);
+				colorWheel.Add(objectColor.Orange);
+				colorWheel.Add(objectColor.Yellow);
 				colorWheel.Add(objectColor.Green);
 				colorWheel.Add(objectColor.Blue);
-				colorWheel.Add(objectColor.Yellow);
 				colorWheel.Add(objectColor.Purple);
-				colorWheel.Add(objectColor.Orange);
 			}
 
 			// Same colour, White paint, or a Black target leave the target as it is; Black never

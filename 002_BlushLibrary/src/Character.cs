@@ -32,7 +32,7 @@ namespace BlushLibrary
         /// </summary>
         public static float maxJumpFactor = 1, maxSpeedFactor = 1;
         char lastCommand = 'n'; 
-        public Queue<Vector2> positionTrail = new Queue<Vector2>();
+        private Queue<Vector2> positionTrail = new Queue<Vector2>();
         private List<GameObj> allTouchedObjs;
         private Platform myPlatform;
         private Platform previousPlatform;

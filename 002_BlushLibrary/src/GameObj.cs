@@ -298,7 +298,7 @@ namespace BlushLibrary
         //An enum for all of the objects that the user can place down
         public enum objectType { Platform, Character, Minion, Glob, Bucket, Token, Sign};
         //An enum for all of the colors that gameobjects can be
-        public enum objectColor {White, Brown, Blue, Red, Yellow, Green, Purple, Orange};
+        public enum objectColor {White, Brown, Blue, Red, Yellow, Green, Purple, Orange, Black};
 
         //This was used for debug mode - recoloring the buildable platforms
         public static Microsoft.Xna.Framework.Color getMicrosoftColor(GameObj o)

@@ -10,6 +10,25 @@ namespace BlushLibrary
     /// </summary>
     public class LERequest
     {
+        public const int PICKED_ITEM_BUTTON = 0;
+        public const int BUTTON_SELECTED = 1;
+        public const int RELEASED_ITEM_BUTTON = 2;
+        public const int RELEASED_CONTROL_BUTTON = 3;
+        public const int PICKED_OBJECT = 4;
+        public const int RELEASED_OBJECT = 5;
+        public const int RELEASE_SETTINGS_BUTTON_LEFT = 6;
+        public const int RELEASE_SETTINGS_BUTTON_RIGHT = 7;
+        public const int RELEASE_ADD_ON_MENU = 8;
+        public const int RELEASE_REMOVE_ON_MENU = 9;
+        public const int RELEASE_DRAW = 10;
+        public const int UNPRESSED_MENU_BUTTON = 11;
+        public const int BUTTON_PRESSED = 12;
+        public const int MOUSE_DRAGGING = 13;
+        public const int RELEASE_ERASE = 14;
+        public const int REMOVE_OBJECT = 15;
+        public const int CLICKED_ON_GUI_BUTTON = 16;
+        public const int PICKED_CONTROL_BUTTON = 17;
+
         private int instruction;
         private int x; // coordinates recieved from level editor
         private int y;

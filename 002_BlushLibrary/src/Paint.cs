@@ -102,6 +102,12 @@ namespace BlushLibrary
             get { return hasTeleported; }
             set { hasTeleported = value; }
         }
-        
+
+        public override GameObj clone()
+        {
+            Paint retVal = new Paint(this.Position, this.Color);
+            retVal.HasTeleported = this.HasTeleported;
+            return retVal;
+        }
     }
 }

@@ -103,8 +103,8 @@ namespace BlushLibrary
             Vector2 backgroundXY = new Vector2(0, 535);
             Vector2 sizeX = new Vector2(175f, 550);
             //Editable sign
-            spriteBatch.Draw(Content.signGUITex, backgroundXY, null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, 0.19f);
-            spriteBatch.DrawString(Content.textfont, SignContents, sizeX, Color.Black, 0, new Vector2(0, 0), 0.6f, SpriteEffects.None, 0.18f);
+            spriteBatch.Draw(Content.signGUITex, backgroundXY, null, Microsoft.Xna.Framework.Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, 0.19f);
+            spriteBatch.DrawString(Content.textfont, SignContents, sizeX, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), 0.6f, SpriteEffects.None, 0.18f);
         }
 
         /// <summary>
