@@ -41,11 +41,6 @@ namespace Box2DX.Common
             return (X + 0f).GetHashCode() * 31 + (Y + 0f).GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return "(" + X + ", " + Y + ")";
-        }
-
         internal static Vec2 Sub(Vec2 a, Vec2 b)
         {
             return new Vec2(a.X - b.X, a.Y - b.Y);

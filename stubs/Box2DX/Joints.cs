@@ -1,35 +1,10 @@
 // Stand-in for the Box2DX library, which no package registry serves. Written for this project
 // from the game's own calls; it is not Box2DX's code and only covers what the game uses.
 
-using System.Collections.Generic;
-using Box2DX.Collision;
 using Box2DX.Common;
 
 namespace Box2DX.Dynamics
 {
-    /// <summary>The two shapes of a contact, as passed to the contact listener.</summary>
-    public class ContactPoint
-    {
-        public Shape Shape1;
-        public Shape Shape2;
-    }
-
-    /// <summary>Receives contact events from World.Step: start, each later step, and end.</summary>
-    public class ContactListener
-    {
-        public virtual void Add(ContactPoint point)
-        {
-        }
-
-        public virtual void Persist(ContactPoint point)
-        {
-        }
-
-        public virtual void Remove(ContactPoint point)
-        {
-        }
-    }
-
     /// <summary>
     /// Describes a pin between two bodies at a world point. In this stand-in the pin is rigid:
     /// Body1 keeps its offset from Body2 and moves with it.
@@ -77,22 +52,3 @@ namespace Box2DX.Dynamics
     }
 }
 
-namespace Box2DX.Dynamics.Controllers
-{
-    /// <summary>
-    /// A holder for bodies that a controller would act on. The game creates none, so it keeps the
-    /// list and does nothing else.
-    /// </summary>
-    public class Controller
-    {
-        internal readonly List<Body> Bodies = new List<Body>();
-
-        public void AddBody(Body body)
-        {
-            if (!Bodies.Contains(body))
-            {
-                Bodies.Add(body);
-            }
-        }
-    }
-}

@@ -70,9 +70,9 @@ namespace Box2DX.Dynamics
             {
                 contacts.Remove((point.Shape1, point.Shape2));
             }
-            if (listener != null)
+            foreach (ContactPoint point in ended)
             {
-                foreach (ContactPoint point in ended)
+                if (listener != null && point.Reported)
                 {
                     listener.Remove(point);
                 }
@@ -118,7 +118,7 @@ namespace Box2DX.Dynamics
             }
             foreach (Joint joint in joints)
             {
-                joint.Body1.Pinned = joint.Body1.IsDynamic();
+                joint.Body1.Pinned = true;
             }
 
             foreach (Body body in bodies)
@@ -263,6 +263,7 @@ namespace Box2DX.Dynamics
             contacts = current;
             if (listener == null)
             {
+                began.ForEach(point => point.Reported = true);
                 return;
             }
 
@@ -275,6 +276,7 @@ namespace Box2DX.Dynamics
             {
                 if (contacts.ContainsKey((point.Shape1, point.Shape2)))
                 {
+                    point.Reported = true;
                     listener.Add(point);
                 }
             }
