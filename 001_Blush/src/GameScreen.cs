@@ -153,15 +153,22 @@ namespace Blush
         public static void cameraSnap()
         {
             //snaps the camera to the center of the character if possible
+            // Centres on the character; positions are multiplied by getScale() here, the same
+            // factor used for object draw positions.
+            cameraHOffset = (float)levelRef.getCharacterRef().Position.X * getScale() - GameEngine.screenW / 2;
+            cameraVOffset = (float)levelRef.getCharacterRef().Position.Y * getScale() - GameEngine.screenH / 2;
+            clampCamera();
+        }
+
+        /// <summary>
+        /// Keeps the view inside the 1600 by 1200 level.
+        /// </summary>
+        private static void clampCamera()
+        {
             float visibleWBounds = GameEngine.screenW / 0.1f / getScale();
             // Visible level extent in level units: screen pixels divided by 0.1 * getScale().
             // Example: scale 10, zoom 5 shows 1280 / 0.5 = 2560 units wide.
             float visibleHBounds = GameEngine.screenH / (0.1f * getScale());
-
-            // Centres on the character; positions are multiplied by getScale() here, the same
-            // factor used for object draw positions.
-            cameraHOffset = (float)levelRef.getCharacterRef().Position.X * getScale() - GameEngine.screenW / 2;
-
 
             // The camera never scrolls past the level's left or top edge.
             if (cameraHOffset < 0)
@@ -170,8 +177,6 @@ namespace Blush
             // against the 1600 unit level width, and the right edge is clamped back into pixels.
             if ((cameraHOffset / (0.1f * getScale())) + visibleWBounds > 1600)
                 cameraHOffset = ((1600 - visibleWBounds) * (0.1f * getScale()));
-
-            cameraVOffset = (float)levelRef.getCharacterRef().Position.Y * getScale() - GameEngine.screenH / 2;
 
             // The same clamping as horizontal, against the 1200 unit level height.
             if (cameraVOffset < 0)
@@ -185,14 +190,13 @@ namespace Blush
 
         public static void cameraScrollHorizontal(bool left)
         {
-            
-
-
+            cameraHOffset += left ? -scrollSpeed : scrollSpeed;
+            clampCamera();
         }
         public static void cameraScrollVertical(bool up)
         {
-           
-
+            cameraVOffset += up ? -scrollSpeed : scrollSpeed;
+            clampCamera();
         }
 
         public static void setInitScale(float f)
