@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace Blush.Tests
+{
+    /// <summary>
+    /// One real GameEngine for the whole test run (the game keeps its state in statics). It needs a
+    /// display: run the tests under xvfb-run with ALSOFT_DRIVERS=null, as .ci/run does. Keys are
+    /// held by putting them in the list that MonoGame's Keyboard.GetState reads, so input goes
+    /// through the game's own ControlInterface.
+    /// </summary>
+    public sealed class GameFixture : IDisposable
+    {
+        private static readonly List<Keys> held = (List<Keys>)typeof(Keyboard)
+            .GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        public GameEngine Game { get; } = new GameEngine();
+
+        public GameFixture()
+        {
+            Game.RunOneFrame();
+        }
+
+        public GameState State => GameEngine.getState();
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+                Game.RunOneFrame();
+        }
+
+        /// <summary>Holds the keys for some frames, then lets go long enough for the menus' timers.</summary>
+        public void Press(int frames, params Keys[] keys)
+        {
+            held.AddRange(keys);
+            Frames(frames);
+            held.Clear();
+            Frames(20);
+        }
+
+        public void Press(params Keys[] keys) => Press(3, keys);
+
+        public void Dispose() => Game.Dispose();
+    }
+
+    [CollectionDefinition("game")]
+    public class GameCollection : ICollectionFixture<GameFixture> { }
+}
