@@ -25,7 +25,6 @@ namespace BlushLibrary
             // With each element on its own line, stripping the X and Y tags still leaves the two
             // vector numbers separated by whitespace.
             settings.Indent = true;
-            settings.NewLineOnAttributes = true;
             // Create a new XmlWriter that will write to the file temp.xml
             XmlWriter xmlWriter;
             try
@@ -55,6 +54,8 @@ namespace BlushLibrary
             text = text.Replace("</Minion>", "</Item>");
             text = text.Replace("<Token>", "<Item>");
             text = text.Replace("</Token>", "</Item>");
+            text = text.Replace("<Sign>", "<Item>");
+            text = text.Replace("</Sign>", "</Item>");
 
             // These strings must match the serializer output character for character; otherwise
             // Replace silently leaves the text unchanged.

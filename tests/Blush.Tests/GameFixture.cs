@@ -32,12 +32,18 @@ namespace Blush.Tests
                 Game.RunOneFrame();
         }
 
-        /// <summary>Holds the keys for some frames, then lets go long enough for the menus' timers.</summary>
-        public void Press(int frames, params Keys[] keys)
+        /// <summary>Holds the keys for some frames; they are let go before the next frame.</summary>
+        public void Hold(int frames, params Keys[] keys)
         {
             held.AddRange(keys);
             Frames(frames);
             held.Clear();
+        }
+
+        /// <summary>Holds the keys, then lets go long enough for the menus' timers.</summary>
+        public void Press(int frames, params Keys[] keys)
+        {
+            Hold(frames, keys);
             Frames(20);
         }
 
