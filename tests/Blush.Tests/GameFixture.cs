@@ -29,7 +29,11 @@ namespace Blush.Tests
         public void Frames(int count)
         {
             for (int i = 0; i < count; i++)
+            {
+                // One update a frame however long the last one took to draw.
+                Game.ResetElapsedTime();
                 Game.RunOneFrame();
+            }
         }
 
         /// <summary>Holds the keys for some frames; they are let go before the next frame.</summary>
