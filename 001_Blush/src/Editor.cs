@@ -170,6 +170,8 @@ namespace Blush
             undos.Push(toAdd);
             //Save to the workspace
             workspace = new Level(toAdd, lv.BgId, lv.SongId, new Vector2(0, Content.storyGravity));
+            bgImg = lv.BgId;
+            bgSng = lv.SongId;
             
             
         }

@@ -1455,6 +1455,7 @@ namespace Blush
                     // frame.
                     GameScreen.setLevel(Editor.getWorkspace());
                     GameScreen.enableMinimap = false;
+                    GraphicsDevice.Clear(Color.White);
                     GameScreen.drawLevel(spriteBatch);
                     LevEditorRef.Draw(spriteBatch);
                     break;

@@ -209,9 +209,9 @@ namespace Blush
             ((ControlButton)allGUIcomp[5]).initValues(this.test_black, this.test_grey, this.sel_words, 72, 594);
             ((ControlButton)allGUIcomp[5]).setCondition(1);
             //INDEXED:6
-            //Trash selection and delete button
+            //Token selection and delete button
             allGUIcomp[6] = new ItemButton(449, 612, 80, 70);
-            ((ItemButton)allGUIcomp[6]).ButtonContents = ItemButton.ButtonType.Trash;
+            ((ItemButton)allGUIcomp[6]).ButtonContents = ItemButton.ButtonType.Coin;
             ((ItemButton)allGUIcomp[6]).initValues(this.sel_trash, 432, 588);
 
             allGUIcomp[7] = new ItemButton(530, 600, 100, 100);

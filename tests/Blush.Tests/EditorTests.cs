@@ -15,31 +15,52 @@ namespace Blush.Tests
             this.game = game;
         }
 
-        [Fact]
-        public void SavedLevelIsWrittenAsContentAndPlaysAsACustomLevel()
+        /// <summary>
+        /// Runs the body from a temporary game folder, with a level slot given to the editor.
+        /// The editor saves to ../../../../BlushContent/customL, as seen from the game's output
+        /// folder; here that tree is a temporary one. The body gets the slot and the customL path.
+        /// </summary>
+        private void InEditor(System.Action<int, string> body)
         {
-            // The editor saves to ../../../../BlushContent/customL, as seen from the game's output
-            // folder; here that tree is a temporary one.
             string root = Directory.CreateTempSubdirectory().FullName;
             string runDir = Directory.CreateDirectory(Path.Combine(root, "a", "b", "c", "d")).FullName;
-            Directory.CreateDirectory(Path.Combine(root, "BlushContent", "customL"));
+            string customL = Directory.CreateDirectory(Path.Combine(root, "BlushContent", "customL")).FullName;
             string before = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(runDir);
             try
             {
+                // As the Level Editor New button does.
+                Editor.dumpEditorMemory();
                 game.State.assignEditorIndex();
-                int slot = Editor.assignedLevelIndex;
                 Editor.newLevel();
                 game.State.Mode = GameState.GameMode.Editing;
+                body(Editor.assignedLevelIndex, customL);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(before);
+                Directory.Delete(root, true);
+            }
+        }
+
+        /// <summary>The Save button, as the editor's click on it hands it to the engine.</summary>
+        private void ClickSave()
+        {
+            game.Game.setLERequest(new LERequest(LERequest.RELEASED_CONTROL_BUTTON, LevelEditorGUI.allGUIcomp[4], 0, 0));
+            game.Frames(1);
+        }
+
+        [Fact]
+        public void SavedLevelIsWrittenAsContentAndPlaysAsACustomLevel()
+        {
+            InEditor((slot, customL) =>
+            {
                 Editor.addPlatform(new Vector2(200, 300));
                 Editor.addCharacterStartingPos(new Vector2(200, 200));
                 game.Frames(2);
+                ClickSave();
 
-                // The Save button, as the editor's click on it hands it to the engine.
-                game.Game.setLERequest(new LERequest(LERequest.RELEASED_CONTROL_BUTTON, LevelEditorGUI.allGUIcomp[4], 0, 0));
-                game.Frames(1);
-
-                string text = File.ReadAllText(Path.Combine(root, "BlushContent", "customL", "userLevel" + slot + ".xml"));
+                string text = File.ReadAllText(Path.Combine(customL, "userLevel" + slot + ".xml"));
                 Assert.StartsWith("<?xml version=\"1.0\" encoding=\"utf-8\" ?>", text);
                 Assert.Contains("<XnaContent><Asset Type=\"BlushLibrary.Level\">", text);
                 Assert.Contains("<Item>", text);
@@ -50,12 +71,33 @@ namespace Blush.Tests
                 game.State.loadLevel(slot, false);
                 Assert.Single(game.State.getCurrentLevel().PlatformList);
                 Assert.NotNull(game.State.getCurrentLevel().Character);
-            }
-            finally
+            });
+        }
+
+        [Fact]
+        public void TokenPlacedFromItsSlotIsSavedAndCountsWhenCollected()
+        {
+            InEditor((slot, customL) =>
             {
-                Directory.SetCurrentDirectory(before);
-                Directory.Delete(root, true);
-            }
+                Editor.addPlatform(new Vector2(150, 400));
+                Editor.addCharacterStartingPos(new Vector2(150, 300));
+
+                // Drag from the third item slot and let go where the character falls.
+                GUIcomp tokenSlot = LevelEditorGUI.allGUIcomp[6];
+                game.Game.setLERequest(new LERequest(LERequest.PICKED_ITEM_BUTTON, tokenSlot, 470, 640));
+                game.Frames(1);
+                game.Game.setLERequest(new LERequest(LERequest.RELEASED_ITEM_BUTTON, tokenSlot, 150, 310));
+                game.Frames(1);
+                ClickSave();
+                Assert.Matches("<TokenList>\\s*<Item>", File.ReadAllText(Path.Combine(customL, "userLevel" + slot + ".xml")));
+
+                game.State.loadLevel(slot, false);
+                game.State.Mode = GameState.GameMode.Playing;
+                game.Frames(200);
+                Assert.Equal(GameState.GameMode.Victory, game.State.Mode);
+                Assert.Single(game.State.getCurrentLevel().TokenList);
+                Assert.Equal(1, game.State.getCurrentLevel().TokensCollected);
+            });
         }
     }
 }
