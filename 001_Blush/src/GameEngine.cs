@@ -1056,7 +1056,7 @@ namespace Blush
                 }
                 else if (lsb.ButtonContents == LevelSelectorButton.ButtonType.back)
                 {
-                    state.Mode = GameState.GameMode.ChooseLevel;
+                    state.Mode = GameState.GameMode.WorldMap;
                     WorldMap.manuallyResetTimer();
                     LSReq = null; 
                 }

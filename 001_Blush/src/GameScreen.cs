@@ -82,9 +82,9 @@ namespace Blush
             // screen the step is reverted.
             if (((1200 * (scale - zoomLevel) * 0.1f) < GameEngine.screenH))
                 zoomLevel -= zoomSpeed;
-            // The same test for width against the 1600 unit level width; if both tests fail the
-            // step is subtracted twice, leaving zoomLevel one step below where it started.
-            if ((1600 * (scale - zoomLevel) * 0.1f) < GameEngine.screenW)
+            // The same test for width against the 1600 unit level width; the step is undone at
+            // most once.
+            else if ((1600 * (scale - zoomLevel) * 0.1f) < GameEngine.screenW)
                 zoomLevel -= zoomSpeed;
 
         }
@@ -243,14 +243,14 @@ namespace Blush
             cameraOffset = new Vector2(cameraHOffset, cameraVOffset);
            
 
-            // FrontToBack sorting means the last layerDepth argument, not call order, decides what
-            // covers what; higher layers are drawn later, on top.
-            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend, SamplerState.LinearClamp, DepthStencilState.None, RasterizerState.CullCounterClockwise);
+            // BackToFront sorting means the last layerDepth argument, not call order, decides what
+            // covers what; lower layers are drawn later, on top.
+            spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend, SamplerState.LinearClamp, DepthStencilState.None, RasterizerState.CullCounterClockwise);
             
             if (levelRef.Background != null)
             {
                 // The background is drawn at twice the object scale and at layer 1.0, so it sorts
-                // last and sits over anything below it.
+                // first and sits behind everything else.
                 spriteBatch.Draw(levelRef.Background, new Vector2(0, 0) - cameraOffset, null, Color.White, 0f, new Vector2(0, 0), getScale()*0.1f*2, SpriteEffects.None, 1.0f);
             }
                 //draw bottom display behind level as well.
@@ -303,8 +303,8 @@ namespace Blush
                                 // 0.1f * h is passed as a float alpha, so trails of ten or more
                                 // points are fully opaque.
                                 Color alpha = new Color(255f, 255f, 255f, 0.1f * h);
-                                // Trail copies sit 0.09 to 0.1 layers above the character, so with
-                                // FrontToBack they draw over it.
+                                // Trail copies sit 0.09 to 0.1 layers deeper than the character, so
+                                // with BackToFront they draw behind it.
                                 spriteBatch.Draw(txt, location, rect, alpha, 0f, origin, getScale() * 0.1f*scaleMult, go.DrawEffect, layer + 0.09f + 0.001f * h);
                                 h--;
                             }
@@ -493,7 +493,7 @@ namespace Blush
                     {
 
                         // alpha is used as the layer depth of minimap platform markers, so they
-                        // sort first behind everything.
+                        // sort last, in front of everything.
                         float alpha = 0;
                         Color goalColor = new Color(0, 0, 0, 0.1f);
                         if (go is Character)

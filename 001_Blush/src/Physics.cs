@@ -1312,8 +1312,8 @@ namespace Blush
             }
             else if (point.Shape1.GetBody().GetUserData() is Character &&
                 point.Shape2.GetBody().GetUserData() is Bucket ||
-                point.Shape2.GetBody().GetUserData() is Bucket &&
-                point.Shape1.GetBody().GetUserData() is Character)
+                point.Shape1.GetBody().GetUserData() is Bucket &&
+                point.Shape2.GetBody().GetUserData() is Character)
             {
                 Character character;
                 Bucket bucket;
@@ -1464,8 +1464,8 @@ namespace Blush
             }
             else if (point.Shape1.GetBody().GetUserData() is Minion &&
                 point.Shape2.GetBody().GetUserData() is Paint ||
-                point.Shape2.GetBody().GetUserData() is Paint &&
-                point.Shape1.GetBody().GetUserData() is Minion)
+                point.Shape1.GetBody().GetUserData() is Paint &&
+                point.Shape2.GetBody().GetUserData() is Minion)
             {
                 Minion minion;
                 Paint paint;

@@ -408,8 +408,8 @@ namespace Blush
                 spriteBatch.Draw(red_color, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
             else
                 spriteBatch.Draw(red_grey, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
-            // Secret flowers become coloured at exactly one completion. The red, yellow and blue
-            // secrets each hold a single level ID.
+            // Secret flowers become coloured once every level of the secret is completed. The red,
+            // yellow and blue secrets each hold a single level ID.
             if (redS_state == 1)
                 spriteBatch.Draw(red_flowercolor, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
             else
@@ -453,9 +453,8 @@ namespace Blush
                 spriteBatch.Draw(pur_color, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
             else
                 spriteBatch.Draw(pur_grey, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
-            // Purple secret spans two IDs (24-25). It is coloured only while the count is exactly
-            // 1, so a second completion there turns it grey again.
-            if (purpleS_state == 1) 
+            // Purple secret spans two IDs (24-25), so it is coloured once both are completed.
+            if (purpleS_state == 2)
                 spriteBatch.Draw(pur_flowercolor, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
             else
                 spriteBatch.Draw(pur_flowergrey, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
@@ -472,7 +471,7 @@ namespace Blush
             else
                 spriteBatch.Draw(gr_grey, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
             // Drawn at .48, not .5, so the green flowers sit in front of the green region art.
-            if (greenS_state == 1)
+            if (greenS_state == 2)
                 spriteBatch.Draw(gr_flowercolor, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .48f);
             else
                 spriteBatch.Draw(gr_flowergrey, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .48f);
@@ -488,7 +487,7 @@ namespace Blush
                 spriteBatch.Draw(or_color, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
             else
                 spriteBatch.Draw(or_grey, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
-            if (orangeS_state == 1)
+            if (orangeS_state == 2)
                 spriteBatch.Draw(or_flowercolor, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);
             else
                 spriteBatch.Draw(or_flowergrey, new Vector2(0, 0), null, Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, .5f);

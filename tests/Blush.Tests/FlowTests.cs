@@ -1,6 +1,8 @@
 using System.IO;
 using System.Reflection;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using BlushLibrary;
 using Xunit;
 
 namespace Blush.Tests
@@ -35,6 +37,17 @@ namespace Blush.Tests
             Assert.Equal(GameState.GameMode.ChooseLevel, game.State.Mode);
             game.Press(Keys.Enter);
             Assert.Equal(GameState.GameMode.Playing, game.State.Mode);
+        }
+
+        [Fact]
+        public void BackButtonInTheLevelSelectorReturnsToTheWorldMap()
+        {
+            game.State.Mode = GameState.GameMode.ChooseLevel;
+            LevelSelectorButton back = new LevelSelectorButton(0, 0, 10, 10);
+            back.ButtonContents = LevelSelectorButton.ButtonType.back;
+            game.Game.setLSRequest(new LSRequest(back, Vector2.Zero));
+            game.Game.processLSrequest();
+            Assert.Equal(GameState.GameMode.WorldMap, game.State.Mode);
         }
 
         [Fact]
@@ -109,6 +122,27 @@ namespace Blush.Tests
             game.Frames(1); // let go of RightControl: the view snaps back to the character
             Assert.Equal(snappedV, Camera("cameraVOffset"), 2);
             game.Press(20, Keys.Z, Keys.Down);
+        }
+
+        [Fact]
+        public void ZoomingOutOnAWideScreenNeverZoomsIn()
+        {
+            int width = GameEngine.screenW, height = GameEngine.screenH;
+            GameEngine.screenW = 1280;
+            GameEngine.screenH = 720;
+            try
+            {
+                GameScreen.resetZoomToLevel();
+                float scale = GameScreen.getScale();
+                GameScreen.zoomOutLevel();
+                Assert.True(GameScreen.getScale() <= scale);
+            }
+            finally
+            {
+                GameEngine.screenW = width;
+                GameEngine.screenH = height;
+                GameScreen.resetZoomToLevel();
+            }
         }
     }
 }

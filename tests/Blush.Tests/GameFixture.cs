@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -52,6 +54,29 @@ namespace Blush.Tests
         }
 
         public void Press(params Keys[] keys) => Press(3, keys);
+
+        /// <summary>Runs the draw on a white picture of the window's size; gives the colour at the point.</summary>
+        public Color ColourAfterDraw(Action<SpriteBatch> draw, Vector2 at)
+        {
+            GraphicsDevice device = Game.GraphicsDevice;
+            using RenderTarget2D picture = new RenderTarget2D(device, device.PresentationParameters.BackBufferWidth, device.PresentationParameters.BackBufferHeight);
+            using SpriteBatch batch = new SpriteBatch(device);
+            device.SetRenderTarget(picture);
+            device.Clear(Color.White);
+            draw(batch);
+            device.SetRenderTarget(null);
+            Color[] colour = new Color[1];
+            picture.GetData(0, new Rectangle((int)at.X, (int)at.Y, 1, 1), colour, 0, 1);
+            return colour[0];
+        }
+
+        /// <summary>The colour at the middle of a one-colour placeholder picture.</summary>
+        public static Color ColourOf(Texture2D picture)
+        {
+            Color[] colour = new Color[1];
+            picture.GetData(0, new Rectangle(picture.Width / 2, picture.Height / 2, 1, 1), colour, 0, 1);
+            return colour[0];
+        }
 
         public void Dispose() => Game.Dispose();
     }

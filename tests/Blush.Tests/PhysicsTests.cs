@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Reflection;
+using Box2DX.Collision;
+using Box2DX.Dynamics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using BlushLibrary;
@@ -87,6 +90,49 @@ namespace Blush.Tests
             Platform moved = level.PlatformList[0];
             Assert.True(moved.Position.Y < 75);
             Assert.Equal(new Vector2(-6, -5), bucket.Position - moved.Position);
+        }
+
+        [Fact]
+        public void LevelIsDrawnWithLowerLayersOverHigherOnes()
+        {
+            Platform corner = NewPlatform(2, 2, objectColor.Yellow, objectColor.Yellow); // under the background picture
+            Bucket bucket = new Bucket();
+            bucket.Position = new Vector2(34, 75);
+            bucket.Color = objectColor.Red;
+            bucket.ParentPlatformId = 1;
+            Play(corner, NewPlatform(40, 80, objectColor.Yellow, objectColor.Yellow), bucket, new Character(new Vector2(30, 20), objectColor.White));
+            GameScreen.setCameraSnap(true);
+
+            float scale = GameScreen.getScale();
+            Assert.Equal(GameFixture.ColourOf(corner.getAnimation().Texture),
+                game.ColourAfterDraw(GameScreen.drawLevel, scale * corner.Position));
+            Assert.Equal(GameFixture.ColourOf(bucket.getAnimation().Texture), // the front, not the back
+                game.ColourAfterDraw(GameScreen.drawLevel, scale * (bucket.Position + bucket.getAnimation().Offset)));
+        }
+
+        private static Shape ShapeOf(GameObj o) => ((List<Shape>)typeof(Body)
+            .GetField("Shapes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o.getBody()))[0];
+
+        [Fact]
+        public void ContactsCountWhicheverShapeIsReportedFirst()
+        {
+            Bucket bucket = new Bucket();
+            bucket.Position = new Vector2(34, 75);
+            bucket.Color = objectColor.Red;
+            Character character = new Character(bucket.Position, objectColor.White);
+            Minion minion = new Minion(new Vector2(45, 75), objectColor.White, null);
+            Level level = Play(NewPlatform(40, 80, objectColor.Yellow, objectColor.Yellow), bucket, character, minion);
+            Paint paint = new Paint(minion.Position, objectColor.Blue);
+            level.addObject(paint);
+
+            // Box2D may give either shape of a contact first: here the bucket and the paint.
+            Physics.Add(new ContactPoint { Shape1 = ShapeOf(bucket), Shape2 = ShapeOf(character) });
+            Assert.Same(bucket, character.MyBucket);
+            Assert.Equal(objectColor.Red, character.Color);
+
+            Physics.Add(new ContactPoint { Shape1 = ShapeOf(paint), Shape2 = ShapeOf(minion) });
+            Assert.Equal(objectColor.Blue, minion.Color);
+            Assert.True(paint.IsDead);
         }
     }
 }
