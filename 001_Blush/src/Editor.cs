@@ -218,15 +218,15 @@ namespace Blush
 
         public static void setFanDirection(Platform p, Platform.fanDirection d)
         {
-            // Objects are matched by exact position, not by reference, because the caller's object
-            // may be a clone from an older snapshot. Two objects at the same spot resolve to the
-            // last one in the list.
+            // Platforms are matched by exact position, not by reference, because the caller's
+            // object may be a clone from an older snapshot. Two platforms at the same spot resolve
+            // to the last one in the list.
             if (undos.Count == 0 || p == null) return;
             List<GameObj> objList = undos.Peek();
             int index = -1;
             foreach (GameObj go in objList)
             {
-                if (go.Position.X == p.Position.X && go.Position.Y == p.Position.Y)
+                if (go is Platform && go.Position.X == p.Position.X && go.Position.Y == p.Position.Y)
                 {
                     index = objList.IndexOf(go);
                 }
@@ -238,13 +238,13 @@ namespace Blush
             List<GameObj> newList = initializeCurrentList();
 
             // The index found in the top snapshot is valid in newList because
-            // initializeCurrentList clones in the same order. If the matched object is not a
-            // Platform, opl is null and the next line throws.
+            // initializeCurrentList clones in the same order. Only a Platform is matched.
             Platform opl = newList.ElementAt(index) as Platform;
 
             opl.FanDirection = d;
             //and put all of this in the undo stack
             undos.Push(newList);
+            redos.Clear();
         }
 
         //for undo/redo purposes
@@ -271,15 +271,6 @@ namespace Blush
                 {
                     Platform pla = go2 as Platform;
                     objList.Add(pla);
-
-                    //also put the platforms into the bucket specifically.
-                    //these buckets are added in the load section of the Gameengine
-                    foreach (Bucket b in ((Platform)go).MyBuckets)
-                    {
-                        // Buckets of the original platform are re-pointed at the cloned platform,
-                        // so buckets in older snapshots now also reference the clone.
-                        b.ParentPlat = pla;
-                    }
                 }
                 else if (go is Character)
                 {
@@ -295,19 +286,18 @@ namespace Blush
                 {
                     Minion minn = go2 as Minion;
                     objList.Add(minn);
-                    // The minion clone keeps the original's parent platform rather than the cloned
-                    // one, and becomes that platform's MyMinion. A minion with no ParentPlatform
-                    // throws here.
-                    minn.ParentPlatform = ((Minion)go).ParentPlatform;
+                    // The minion clone goes onto the clone of its parent platform, which sits at
+                    // the same index, and becomes that platform's MyMinion.
+                    minn.ParentPlatform = objList.ElementAt(undos.Peek().IndexOf(((Minion)go).ParentPlatform)) as Platform;
                     minn.ParentPlatform.MyMinion = minn;
                 }
                 else if (go is Bucket)
                 {
                     Bucket buck = go2 as Bucket;
                     objList.Add(buck);
-                    buck.ParentPlat = ((Bucket)go).ParentPlat;
-                    // Adds the cloned bucket to the parent's MyBuckets without removing the old
-                    // entry, so the list grows by one each time a snapshot is cloned.
+                    // Likewise the bucket clone goes onto the clone of its parent platform, so
+                    // the buckets of older snapshots keep their own platform.
+                    buck.ParentPlat = objList.ElementAt(undos.Peek().IndexOf(((Bucket)go).ParentPlat)) as Platform;
                     buck.ParentPlat.MyBuckets.Add(buck);
                 }
             }
@@ -330,6 +320,7 @@ namespace Blush
 
             //and put all of this in the undo stack
             undos.Push(objList);
+            redos.Clear();
 
             return newPlatform;
         }
@@ -364,6 +355,7 @@ namespace Blush
 
             //attach it to the platform for file IO purposes (it dont make a lot of sensed)
             buck.ParentPlatformId = index;
+            buck.ParentPlat = plat;
 
             plat.MyBuckets.Add(buck);
         }
@@ -431,6 +423,7 @@ namespace Blush
 
             //and put all of this in the undo stack
             undos.Push(objList);
+            redos.Clear();
             // The workspace is rebuilt here so its Character points at the new start position.
             workspace = new Level(objList, bgImg, bgSng, new Vector2(0, Content.storyGravity));
             workspace.Character = cp; //manually set it
@@ -447,6 +440,7 @@ namespace Blush
 
             //and put all of this in the undo stack
             undos.Push(objList);
+            redos.Clear();
 
             //Return the token
             return newToken;
@@ -545,6 +539,7 @@ namespace Blush
 
             //and put all of this in the undo stack
             undos.Push(newList);
+            redos.Clear();
             // The workspace is only rebuilt once a character exists.
             if (workspace.Character != null)
             {
@@ -578,6 +573,7 @@ namespace Blush
 
             //and put all of this in the undo stack
             undos.Push(newList);
+            redos.Clear();
             if (workspace.Character != null)
             {
                 workspace = new Level(newList, bgImg, bgSng, new Vector2(0, Content.storyGravity));
@@ -644,7 +640,7 @@ namespace Blush
             int index = -1;
             foreach (GameObj go in objList)
             {
-                if (go.Position.X == plat.Position.X && go.Position.Y == plat.Position.Y)
+                if (go is Platform && go.Position.X == plat.Position.X && go.Position.Y == plat.Position.Y)
                 {
                     index = objList.IndexOf(go);
                 }
@@ -763,6 +759,7 @@ namespace Blush
 
             //and put all of this in the undo stack
             undos.Push(newList);   
+            redos.Clear();
         }
 
         public static void BucketMenu(Bucket buck, GameObj.objectColor col)
@@ -772,22 +769,23 @@ namespace Blush
             int index = -1;
             foreach (GameObj go in objList)
             {
-                if (go.Position.X == buck.Position.X && go.Position.Y == buck.Position.Y)
+                if (go is Bucket && go.Position.X == buck.Position.X && go.Position.Y == buck.Position.Y)
                 {
                     index = objList.IndexOf(go);
                 }
             }
+            if (index < 0) return;
 
             //change its color
             List<GameObj> newList = initializeCurrentList();
 
 
-            // No index < 0 check here, so a bucket not found by position makes ElementAt throw.
             Bucket b = newList.ElementAt(index) as Bucket;
             b.Color = col;
 
             //and put all of this in the undo stack
             undos.Push(newList);            
+            redos.Clear();
         }
 
         //A special function for setting the initial color because it has to alter the undo position,
@@ -824,6 +822,7 @@ namespace Blush
 
             //and put all of this in the undo stack
             undos.Push(newList);
+            redos.Clear();
         }
 
         /// <summary>
@@ -837,7 +836,7 @@ namespace Blush
             int index = -1;
             foreach (GameObj go in objList)
             {
-                if (go.Position.X == obj.Position.X && go.Position.Y == obj.Position.Y)
+                if (go is Platform && go.Position.X == obj.Position.X && go.Position.Y == obj.Position.Y)
                 {
                     index = objList.IndexOf(go);
                 }
@@ -850,6 +849,7 @@ namespace Blush
             Platform p2 = newList.ElementAt(index) as Platform;
             p2.EndColor = col;
             undos.Push(newList);
+            redos.Clear();
         }
 
         //Moving objects
@@ -872,7 +872,7 @@ namespace Blush
             int parentPlatId = -1;
             foreach (GameObj go in objList)
             {
-                if (go.Position.X == obj.Position.X && go.Position.Y == obj.Position.Y)
+                if (go.GetType() == obj.GetType() && go.Position.X == obj.Position.X && go.Position.Y == obj.Position.Y)
                 {
                     index = objList.IndexOf(go);
                 }
@@ -957,6 +957,7 @@ namespace Blush
 
             //and put all of this in the undo stack
             undos.Push(newList);
+            redos.Clear();
             if (workspace.Character != null)
             {
                 workspace = new Level(newList, bgImg, bgSng, new Vector2(0, Content.storyGravity));
@@ -966,8 +967,8 @@ namespace Blush
         }
 
         /// <summary>
-        /// Undo moves the top snapshot onto redos. Later edits push onto undos without clearing
-        /// redos, so redo can bring back a snapshot from before those edits.
+        /// Undo moves the top snapshot onto redos. Every later edit clears redos, so redo only
+        /// brings back snapshots that nothing has been edited over.
         /// </summary>
         public static void undo()
         {
@@ -996,6 +997,7 @@ namespace Blush
         {
             //I should save this one
             undos.Push(new List<GameObj>());
+            redos.Clear();
             //I also need to set the workspace - I possibly could have done this earlier to begin with
             workspace.Objects = undos.Peek();
         }

@@ -250,9 +250,9 @@ namespace Blush
         public void Draw(SpriteBatch spriteBatch)
         {
             Color gray = new Color(0.3f, 0.3f, 0.3f, 0.1f);
-            // With FrontToBack sorting, the layer depth passed to each Draw call decides what ends
-            // up over what, not the order of the calls in this method.
-            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend, SamplerState.LinearClamp, DepthStencilState.None, RasterizerState.CullCounterClockwise); //Begin
+            // With BackToFront sorting, the layer depth passed to each Draw call decides what ends
+            // up over what, not the order of the calls in this method; lower layers go on top.
+            spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend, SamplerState.LinearClamp, DepthStencilState.None, RasterizerState.CullCounterClockwise); //Begin
 
             #region DRAW DRAWBOX ON GRID
 

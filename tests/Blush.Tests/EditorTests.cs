@@ -1,7 +1,10 @@
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using BlushLibrary;
 using Xunit;
+using static BlushLibrary.GameObj;
 
 namespace Blush.Tests
 {
@@ -97,6 +100,52 @@ namespace Blush.Tests
                 Assert.Equal(GameState.GameMode.Victory, game.State.Mode);
                 Assert.Single(game.State.getCurrentLevel().TokenList);
                 Assert.Equal(1, game.State.getCurrentLevel().TokensCollected);
+            });
+        }
+
+        private static T Top<T>() where T : GameObj => Editor.getWorkspace().Objects.OfType<T>().Single();
+
+        [Fact]
+        public void MenusAndRedoWorkOnTheObjectsOfTheLatestEdit()
+        {
+            InEditor((slot, customL) =>
+            {
+                Editor.addCharacterStartingPos(new Vector2(100, 100));
+                Editor.addPlatform(new Vector2(300, 300));
+                Editor.addToken(new Vector2(300, 300)); // on the platform's own spot
+
+                // The platform menu, as its Save hands it on: a bucket and a minion, which sit on
+                // the same spot above the platform.
+                Platform plat = (Platform)Editor.getObjectOnScreenAt(new Vector2(300, 300));
+                Editor.platformMenu(plat, objectColor.Red, objectColor.Blue, plat.FanDirection, plat.PlatformSize, 1, true, Vector2.Zero, Vector2.Zero);
+                plat = (Platform)Editor.getObjectOnScreenAt(new Vector2(300, 300));
+                Editor.platformMenu(plat, objectColor.Yellow, objectColor.Blue, plat.FanDirection, plat.PlatformSize, 1, true, Vector2.Zero, Vector2.Zero);
+                Assert.Equal(objectColor.Yellow, Top<Minion>().Color);
+
+                Editor.BucketMenu(Top<Bucket>(), objectColor.Red);
+                Assert.Equal(objectColor.Red, Top<Bucket>().Color);
+                Assert.Equal(objectColor.Yellow, Top<Minion>().Color);
+
+                Editor.undo();
+                Editor.addToken(new Vector2(500, 200));
+                Editor.redo(); // nothing to redo over a new edit
+                Assert.Equal(2, Editor.getWorkspace().Objects.OfType<Token>().Count());
+            });
+        }
+
+        [Fact]
+        public void DraggedBucketShowsItsFrontOverItsBack()
+        {
+            InEditor((slot, customL) =>
+            {
+                Bucket bucket = new Bucket();
+                bucket.Color = objectColor.Red;
+                game.Game.setLERequest(new LERequest(LERequest.PICKED_OBJECT, bucket, 300, 300));
+                game.Frames(1);
+                LevelEditorGUI gui = (LevelEditorGUI)typeof(GameEngine)
+                    .GetField("LevEditorRef", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.Game);
+                Assert.Equal(GameFixture.ColourOf(bucket.getAnimation().Texture), game.ColourAfterDraw(gui.Draw, new Vector2(300, 300)));
+                gui.turnOffSelectedTexture();
             });
         }
     }
