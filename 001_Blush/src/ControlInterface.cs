@@ -280,7 +280,7 @@ namespace Blush
                 else if (hasMenu && menuButtonSelected != null)
                 {
                     // A setting button fires only if the release is still over its left or right
-                    // half; otherwise it stays selected until a later release lands on it.
+                    // half; either way the release lets go of it.
                     if (menuButtonSelected is SettingButton)
                     {
                         if (menuButtonSelected.clickedInsideLeft(mouseX, mouseY))
@@ -293,7 +293,7 @@ namespace Blush
                             ge.setLERequest(new LERequest(LERequest.RELEASE_SETTINGS_BUTTON_RIGHT, menuButtonSelected, mouseX, mouseY));
                             menuButtonSelected = null;
                         }
-                        
+                        menuButtonSelected = null;
                     }
                     else if (menuButtonSelected is ControlMenuButton)
                     {

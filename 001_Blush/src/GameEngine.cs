@@ -951,6 +951,7 @@ namespace Blush
             if (wannaEnter && pauseMenu.ifTimer())
             {
                 wannaEnter = false;
+                BlushLibrary.Content.menuSelectSE.Play();
                 if(pauseMenu.getSelection(pauseMenu.getPointer()) == PauseMenu.Mode.SaveCheckpoint)
                 {
                     state.setCheckpoint();

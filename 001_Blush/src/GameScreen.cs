@@ -170,21 +170,20 @@ namespace Blush
             // Example: scale 10, zoom 5 shows 1280 / 0.5 = 2560 units wide.
             float visibleHBounds = GameEngine.screenH / (0.1f * getScale());
 
-            // The camera never scrolls past the level's left or top edge.
-            if (cameraHOffset < 0)
-                cameraHOffset = 0;
             // Offsets are in screen pixels, so they are divided by 0.1 * getScale() to compare
             // against the 1600 unit level width, and the right edge is clamped back into pixels.
             if ((cameraHOffset / (0.1f * getScale())) + visibleWBounds > 1600)
                 cameraHOffset = ((1600 - visibleWBounds) * (0.1f * getScale()));
+            // The camera never scrolls past the level's left or top edge. This clamp runs last,
+            // so a view larger than the level starts at its edge.
+            if (cameraHOffset < 0)
+                cameraHOffset = 0;
 
             // The same clamping as horizontal, against the 1200 unit level height.
-            if (cameraVOffset < 0)
-                cameraVOffset = 0;
-            // When the view is larger than the level, this clamp can turn negative; it runs after
-            // the zero clamp, so a negative offset is kept.
             if ((cameraVOffset / (0.1f * getScale())) + visibleHBounds > 1200)
                 cameraVOffset = ((1200 - visibleHBounds) * (0.1f * getScale()));
+            if (cameraVOffset < 0)
+                cameraVOffset = 0;
 
         }
 
@@ -297,9 +296,9 @@ namespace Blush
                             int h = ((Character)go).PositionTrail.Count;
                             foreach (Vector2 v in ((Character)go).PositionTrail)
                             {
-                                // Unlike the main sprite, the offset here is multiplied by
-                                // getScale() along with the trail point.
-                                Vector2 location = (getScale() * (v + offset) - cameraOffset);
+                                // Placed like the main sprite: the trail point is scaled, the
+                                // offset is not.
+                                Vector2 location = (getScale() * v + offset - cameraOffset);
                                 // 0.1f * h is passed as a float alpha, so trails of ten or more
                                 // points are fully opaque.
                                 Color alpha = new Color(255f, 255f, 255f, 0.1f * h);
@@ -509,7 +508,7 @@ namespace Blush
                             Animation back = b.BucketBack;
                             Vector2 actualLocation = go.Position;
                             spriteBatch.Draw(back.Texture, (miniMapScale * actualLocation) + miniMapOffset, null, Color.White, 0f, new Vector2(back.Texture.Width / 2, back.Texture.Height / 2), (miniMapScale) * 0.1f*scaleMult, go.DrawEffect, back.Layer - .3f);
-                            spriteBatch.Draw(txt, (miniMapScale * actualLocation) + miniMapOffset, null, Color.White, 0f, new Vector2(back.Texture.Width / 2, back.Texture.Height / 2), (miniMapScale) * 0.1f*scaleMult, go.DrawEffect, layer - .3f);
+                            spriteBatch.Draw(txt, (miniMapScale * actualLocation) + miniMapOffset, rect, Color.White, 0f, new Vector2(txt.Width / (2 * frames), txt.Height / 2), (miniMapScale) * 0.1f*scaleMult, go.DrawEffect, layer - .3f);
                         }
                         else if (go is Platform)
                         {

@@ -60,7 +60,7 @@ namespace Blush
 			// caught here.
 			try
 			{
-				System.IO.FileStream file = new System.IO.FileStream("saveState.xml", FileMode.Open, FileAccess.Read, FileShare.Read);
+				using System.IO.FileStream file = new System.IO.FileStream("saveState.xml", FileMode.Open, FileAccess.Read, FileShare.Read);
 				XmlSerializer deserializer = new XmlSerializer(typeof(SaveState));
 				saveState = (BlushLibrary.SaveState)deserializer.Deserialize(file);
 				file.Close();

@@ -187,12 +187,8 @@ namespace Blush
             }
             return false;
         }
-        /// <summary>
-        /// Plays the select sound on every call, including the calls made from left() and right().
-        /// </summary>
         public PauseMenu.Mode getSelection(int i)
         {
-            BlushLibrary.Content.menuSelectSE.Play();
             switch (i)
             {
                 case 0:   return PauseMenu.Mode.Reset;
