@@ -33,8 +33,9 @@ namespace BlushLibrary
         {
             this.texture = texture;
             this.timeArray = translateArray(timeArray);
-            // Starts at a random point, so copies of the same animation are out of step.
-            this.timeArrayIndex = rand.Next(this.timeArray.Count);
+            // Starts at a random point, so copies of the same animation are out of step; a
+            // one-cycle animation starts at its beginning.
+            this.timeArrayIndex = oneCycle ? 0 : rand.Next(this.timeArray.Count);
             this.layer = layer;
             this.oneCycle = oneCycle;
             // frameCount is the number of frames, taken from the raw array before it is expanded.
@@ -163,10 +164,9 @@ namespace BlushLibrary
             }
             if (this.oneCycle)
             {
-                 // A one-cycle animation is over when the index, divided by arrayScale, passes the
-                 // list length. Strict > allows one tick past the end, which wraps to frame 0
-                 // through the modulo.
-                 if (TimeArrayIndex / arrayScale > this.timeArray.Count)
+                 // A one-cycle animation is over once the next index, divided by arrayScale,
+                 // would reach the list length and wrap to frame 0 through the modulo.
+                 if ((TimeArrayIndex + 1) / arrayScale >= this.timeArray.Count)
                 {
                     this.over = true;
                     return;

@@ -26,10 +26,9 @@ namespace BlushLibrary
             // vector numbers separated by whitespace.
             settings.Indent = true;
             // Create a new XmlWriter that will write to the file temp.xml
-            XmlWriter xmlWriter;
             try
             {
-                xmlWriter = XmlWriter.Create("temp.xml", settings);
+                using XmlWriter xmlWriter = XmlWriter.Create("temp.xml", settings);
                 XmlSerializer xmlSerializer = new XmlSerializer(level.GetType());
                 xmlSerializer.Serialize(xmlWriter, level);
                 xmlWriter.Close();
@@ -86,7 +85,7 @@ namespace BlushLibrary
         {
             try
             {
-                XmlWriter xmlWriter = XmlWriter.Create("saveState.xml");
+                using XmlWriter xmlWriter = XmlWriter.Create("saveState.xml");
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(SaveState));
                 xmlSerializer.Serialize(xmlWriter, saveState);
                 xmlWriter.Close();

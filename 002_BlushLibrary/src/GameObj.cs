@@ -78,14 +78,19 @@ namespace BlushLibrary
             {
                 if (body == null)
                 {
-                    return Utils.Convert(bodyDef.Position);
+                    return vel;
                 }
                 else
                 {
                     return Utils.Convert(body.GetLinearVelocity());
                 }
             }
-            set { vel = value; }
+            set
+            {
+                vel = value;
+                if (body != null)
+                    body.SetLinearVelocity(Utils.Convert(value));
+            }
         }
 
         //Holds the angle of the gameObject
@@ -198,6 +203,7 @@ namespace BlushLibrary
             }
             // Mass has to be computed after all shapes exist, or the body keeps a zero mass.
             body.SetMassFromShapes();
+            body.SetLinearVelocity(Utils.Convert(vel));
             // The user data points back to this object, so contact handlers can recover the
             // GameObj from a Box2D body.
             body.SetUserData(this);

@@ -193,7 +193,7 @@ namespace BlushLibrary
 
         /// <summary>
         /// Only one character is allowed: placing a new one removes the old one from the world
-        /// first.
+        /// first. Other objects also go into their typed list, so clone and getListDump keep them.
         /// </summary>
         public void addNewObject(Vector2 pos, GameObj go)
         {
@@ -203,6 +203,16 @@ namespace BlushLibrary
                     removeObject(character);
                 character = (Character)go;
             }
+            else if (go is Platform)
+                pList.Add((Platform)go);
+            else if (go is Bucket)
+                bList.Add((Bucket)go);
+            else if (go is Token)
+                tList.Add((Token)go);
+            else if (go is Sign)
+                sList.Add((Sign)go);
+            else if (go is Minion)
+                mList.Add((Minion)go);
             go.Position = pos;
             addObject(go);
         }

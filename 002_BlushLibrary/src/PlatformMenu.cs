@@ -129,7 +129,7 @@ namespace BlushLibrary
             ((SettingButton)buttons[4]).ButtonContents = SettingButton.ButtonType.Bucket;
 
             // Limit the number of buckets
-            ((SettingButton)buttons[4]).setMaxBuckets(sizeToMaxBuckets(platformSize));
+            ((SettingButton)buttons[4]).setMaxBuckets(Math.Min(sizeToMaxBuckets(platformSize), fanToMaxBuckets(fanDirection)));
 
             // configure the minion menu button
             buttons[5] = new ControlMenuButton(this, 94 + getX(), 120 + getY() + 2, 84, 54, settingbutton_bg[5]);

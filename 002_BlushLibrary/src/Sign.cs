@@ -15,7 +15,7 @@ namespace BlushLibrary
     {
         public enum signState { Still }
 
-        private string signContents;
+        private string signContents = "";
 
         private signState state;
 

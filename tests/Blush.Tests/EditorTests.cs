@@ -134,6 +134,33 @@ namespace Blush.Tests
         }
 
         [Fact]
+        public void PlatformMenuKeepsASidewaysFanToOneBucket()
+        {
+            InEditor((slot, customL) =>
+            {
+                Editor.addPlatform(new Vector2(300, 300));
+                Platform plat = (Platform)Editor.getObjectOnScreenAt(new Vector2(300, 300));
+                Editor.platformMenu(plat, plat.Color, plat.EndColor, Platform.fanDirection.Left, plat.PlatformSize, 0, false, Vector2.Zero, Vector2.Zero);
+
+                // Right click the platform, then press the bucket count's right arrow twice.
+                game.Game.setLERequest(new LERequest(LERequest.REMOVE_OBJECT, Editor.getObjectOnScreenAt(new Vector2(300, 300)), 300, 300));
+                game.Frames(1);
+                PlatformMenu menu = (PlatformMenu)Gui().getMenu();
+                for (int i = 0; i < 2; i++)
+                {
+                    game.Game.setLERequest(new LERequest(LERequest.RELEASE_SETTINGS_BUTTON_RIGHT, menu.getAllButtons()[4], 0, 0));
+                    game.Frames(25);
+                }
+                Assert.Equal(1, menu.getNumBuckets());
+                game.Game.setLERequest(new LERequest(LERequest.RELEASE_REMOVE_ON_MENU, menu, 0, 0)); // Cancel
+                game.Frames(1);
+            });
+        }
+
+        private LevelEditorGUI Gui() => (LevelEditorGUI)typeof(GameEngine)
+            .GetField("LevEditorRef", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.Game);
+
+        [Fact]
         public void DraggedBucketShowsItsFrontOverItsBack()
         {
             InEditor((slot, customL) =>
@@ -142,10 +169,8 @@ namespace Blush.Tests
                 bucket.Color = objectColor.Red;
                 game.Game.setLERequest(new LERequest(LERequest.PICKED_OBJECT, bucket, 300, 300));
                 game.Frames(1);
-                LevelEditorGUI gui = (LevelEditorGUI)typeof(GameEngine)
-                    .GetField("LevEditorRef", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.Game);
-                Assert.Equal(GameFixture.ColourOf(bucket.getAnimation().Texture), game.ColourAfterDraw(gui.Draw, new Vector2(300, 300)));
-                gui.turnOffSelectedTexture();
+                Assert.Equal(GameFixture.ColourOf(bucket.getAnimation().Texture), game.ColourAfterDraw(Gui().Draw, new Vector2(300, 300)));
+                Gui().turnOffSelectedTexture();
             });
         }
     }

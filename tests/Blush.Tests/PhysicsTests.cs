@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Box2DX.Collision;
 using Box2DX.Dynamics;
@@ -108,6 +109,27 @@ namespace Blush.Tests
                 game.ColourAfterDraw(GameScreen.drawLevel, scale * corner.Position));
             Assert.Equal(GameFixture.ColourOf(bucket.getAnimation().Texture), // the front, not the back
                 game.ColourAfterDraw(GameScreen.drawLevel, scale * (bucket.Position + bucket.getAnimation().Offset)));
+        }
+
+        [Fact]
+        public void SplashShowsEachFrameInTurnThenEnds()
+        {
+            Bucket bucket = new Bucket();
+            bucket.Position = new Vector2(34, 75);
+            bucket.Color = objectColor.Red;
+            Play(NewPlatform(40, 80, objectColor.Yellow, objectColor.Yellow), bucket, new Character(bucket.Position, objectColor.White));
+
+            // The frame of the splash after each frame drawn, from the character's landing until the splash is gone.
+            List<int> seen = new List<int>();
+            for (int i = 0; i < 200 && (seen.Count == 0 || bucket.SplashAnimations.Count > 0); i++)
+            {
+                game.Frames(1);
+                if (bucket.SplashAnimations.Count > 0)
+                    seen.Add(bucket.SplashAnimations.Peek().ViewRect.X / bucket.SplashAnimations.Peek().FrameWidth);
+            }
+            Assert.Equal(seen.OrderBy(f => f), seen);
+            Assert.Equal(Enumerable.Range(0, 12), seen.Distinct());
+            Assert.Equal(3, seen.Count(f => f == 0));
         }
 
         private static Shape ShapeOf(GameObj o) => ((List<Shape>)typeof(Body)

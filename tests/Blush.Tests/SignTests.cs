@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using BlushLibrary;
 using Xunit;
@@ -32,6 +34,18 @@ namespace Blush.Tests
 
             game.Frames(150); // the level is still won, and the win sequence ends
             Assert.Equal(GameState.GameMode.Victory, game.State.Mode);
+        }
+
+        [Fact]
+        public void SignWithoutTextShowsAnEmptyMessage()
+        {
+            Platform floor = new Platform(new Vector2(30, 80), GameObj.objectColor.White, null, false);
+            Sign sign = new Sign(new Vector2(30, 70), GameObj.objectColor.White);
+            Character character = new Character(new Vector2(30, 70), GameObj.objectColor.White);
+            game.State.loadLevel(new Level(new List<GameObj> { floor, sign, character }, 0, 0, Vector2.Zero));
+            game.State.Mode = GameState.GameMode.Playing;
+            game.Frames(10); // each frame draws the touched sign's message
+            Assert.Same(sign, character.SignRef);
         }
     }
 }
