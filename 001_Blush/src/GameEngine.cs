@@ -441,11 +441,11 @@ namespace Blush
                                 // last level, a locked next level, or a custom level.
                                 if (winMenu.isEndLevel() || !state.isLevelUnlocked(winMenu.LevelNum+1) || winMenu.isCustomLevel())
                                 {
-                                    winMenu.Selected = WinSelect.Options.Replayizzle;
+                                    winMenu.Selected = WinSelect.Options.Replay;
                                 }
                                 else
                                 {
-                                    winMenu.Selected = WinSelect.Options.Nextizzle;
+                                    winMenu.Selected = WinSelect.Options.Next;
                                 }
 
 

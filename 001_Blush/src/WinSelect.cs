@@ -11,7 +11,7 @@ namespace Blush
 {
     class WinSelect
     {
-        public enum Options { LevelSelectizzle, Replayizzle, Nextizzle };
+        public enum Options { LevelSelect, Replay, Next };
 
         private GameState state;
         private int timer;
@@ -47,9 +47,9 @@ namespace Blush
                 Content.menuSelectSE.Play();
                 switch (selected)
                 {
-                    case Options.LevelSelectizzle:
+                    case Options.LevelSelect:
                         return GameState.GameMode.ChooseLevel;
-                    case Options.Nextizzle:
+                    case Options.Next:
                        // Advances to the level after the current index; ElementAt throws if the
                        // current level is the last one in GameState.Levels, so this case relies on
                        // navigation never selecting Next there.
@@ -60,7 +60,7 @@ namespace Blush
                        state.resetLevel();
                        state.CurrentLevelIndex = state.CurrentLevelIndex + 1;
                         return GameState.GameMode.Playing;
-                    case Options.Replayizzle:
+                    case Options.Replay:
                         // Replay returns Playing without reloading here; any reset of the level is
                         // left to the caller.
                         return GameState.GameMode.Playing;
@@ -92,20 +92,20 @@ namespace Blush
                 Content.menuMoveSE.Play();
                  switch (selected)
                 {
-                    case Options.Nextizzle:
-                        selected = Options.Replayizzle;
+                    case Options.Next:
+                        selected = Options.Replay;
                         break;
-                     case Options.Replayizzle:
-                        selected = Options.LevelSelectizzle;
+                     case Options.Replay:
+                        selected = Options.LevelSelect;
                         break;
-                     case Options.LevelSelectizzle:
+                     case Options.LevelSelect:
                         // Next is skipped in the cycle when the current level ends a chapter, the
                         // following level is locked, or the level is player-made, so Replay and
                         // LevelSelect alternate.
                         if (isEndLevel() || !state.isLevelUnlocked(levelNum + 1) || isCustomLevel())
-                            selected = Options.Replayizzle;
+                            selected = Options.Replay;
                         else
-                            selected = Options.Nextizzle;
+                            selected = Options.Next;
                         break;
                 }
                 // Each move restarts the delay, so holding a direction steps through options about
@@ -121,19 +121,19 @@ namespace Blush
                 Content.menuMoveSE.Play();
                  switch (selected)
                 {
-                    case Options.Nextizzle:
-                        selected = Options.LevelSelectizzle;
+                    case Options.Next:
+                        selected = Options.LevelSelect;
                         break;
-                     case Options.Replayizzle:
+                     case Options.Replay:
                         // Same availability rule as nextOption, going the other way: without Next,
                         // Replay steps straight to LevelSelect.
                         if (isEndLevel() || !state.isLevelUnlocked(levelNum + 1) || isCustomLevel())
-                            selected = Options.LevelSelectizzle;
+                            selected = Options.LevelSelect;
                         else
-                            selected = Options.Nextizzle;
+                            selected = Options.Next;
                         break;
-                     case Options.LevelSelectizzle:
-                        selected = Options.Replayizzle;
+                     case Options.LevelSelect:
+                        selected = Options.Replay;
                         break;
                 }
                 timer = 0;
@@ -150,11 +150,11 @@ namespace Blush
         {
             switch (selected)
             {
-                        case Options.Nextizzle:
+                        case Options.Next:
                         return men_next;
 
 
-                    case Options.Replayizzle:
+                    case Options.Replay:
                         // When Next is unavailable, the "No" variants of the replay and level
                         // select textures are shown, presumably a menu image without a Next
                         // button, so the picture matches the options that can be reached.
@@ -162,7 +162,7 @@ namespace Blush
                              return meNo_replay;
                         else
                         return men_replay;
-                     case Options.LevelSelectizzle:
+                     case Options.LevelSelect:
                         if (isEndLevel() || !state.isLevelUnlocked(levelNum + 1) || isCustomLevel())
                             return menNo_levsel;
                         else
