@@ -457,11 +457,11 @@ namespace Blush
                                 character.getBody().PutToSleep();
                                 hasWon = false;
                                 this.mAlphaValue = 1;
-                                winMenu.UnderMovePar = state.getCurrentLevel().MovesMade;
-                                winMenu.AllTokensCollected = state.getCurrentLevel().TokensCollected;
+                                winMenu.MovesMade = state.getCurrentLevel().MovesMade;
+                                winMenu.TokensCollected = state.getCurrentLevel().TokensCollected;
                                 // Completion is saved before the whole game is written, so the
                                 // save file includes this result.
-                                state.saveLevelCompletion(winMenu.LevelRef, winMenu.UnderMovePar, winMenu.AllTokensCollected);
+                                state.saveLevelCompletion(winMenu.LevelRef, winMenu.MovesMade, winMenu.TokensCollected);
                                 state.saveEntireGame();
                             }
                         }
@@ -626,8 +626,8 @@ namespace Blush
                         // Level Select both leave the finished level in its starting state.
                         state.resetLevel();
                         wannaEnter = false;
-                        winMenu.AllTokensCollected = 0;
-                        winMenu.UnderMovePar = 0;
+                        winMenu.TokensCollected = 0;
+                        winMenu.MovesMade = 0;
                         state.Mode = winMenu.retrieveChoice();
                     } 
                     winMenu.countTimer();

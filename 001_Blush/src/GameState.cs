@@ -52,8 +52,7 @@ namespace Blush
             customLevels = new List<Level>();
             for (int i = 0; i < 100; i++)
             {
-                Level l = cm.Load<Level>("customL/userLevel" + i);
-                customLevels.Add(l);
+                customLevels.Add(cm.Load<Level>("customL/userLevel" + i));
             }
 
 			// Only a missing save file starts a fresh save; any other read or parse error is not
@@ -313,9 +312,9 @@ namespace Blush
 		/// The second argument is stored as the move count that the par checks compare with
 		/// MovePar.
 		/// </summary>
-		public void saveLevelCompletion(Level level, int underPar, int tokensFound)
+		public void saveLevelCompletion(Level level, int movesMade, int tokensFound)
 		{
-			saveState.addCompletedLevelInfo(new CompletedLevel(level.ID, underPar, tokensFound));
+			saveState.addCompletedLevelInfo(new CompletedLevel(level.ID, movesMade, tokensFound));
             
 		}
 
@@ -598,7 +597,7 @@ namespace Blush
 
             // Counts matching save entries across all requirements, so the result is only right
             // while the save file holds at most one entry per level ID.
-            int thistime = 0;
+            int metCount = 0;
 
             //beats - LOCK IF ANY ARE INCOMPLETE
             if (lockInfo[levelNo].requiredBeats.Count > 0)
@@ -610,12 +609,12 @@ namespace Blush
                     {
                         if (saveState.CompletedLevels[j].LevelId == lockInfo[levelNo].requiredBeats[i])
                         {
-                            thistime++;
+                            metCount++;
                         }
                     }
                 }
 
-                if (thistime < lockInfo[levelNo].requiredBeats.Count)
+                if (metCount < lockInfo[levelNo].requiredBeats.Count)
                 {
                     return false;
                 }
@@ -639,12 +638,12 @@ namespace Blush
                             saveState.CompletedLevels[j].NumMoves <= storyLevels[lockInfo[levelNo].requiredCompletes[i]].MovePar &&
                             saveState.CompletedLevels[j].NumTokens >= storyLevels[lockInfo[levelNo].requiredCompletes[i]].TokenList.Count)
                         {
-                            thistime++;
+                            metCount++;
                         }
                     }
                 }
 
-                if (thistime < lockInfo[levelNo].requiredCompletes.Count)
+                if (metCount < lockInfo[levelNo].requiredCompletes.Count)
                 {
                     return false;
                 }

@@ -50,9 +50,9 @@ namespace Blush
         public void Draw(SpriteBatch spriteBatch, int tokens, int moves)
         {
             // Translucent grey drawn over the paused game before the menu art.
-            Color foglol = new Color(0.3f, 0.3f, 0.3f, 0.7f);
+            Color fog = new Color(0.3f, 0.3f, 0.3f, 0.7f);
             spriteBatch.Begin();
-            spriteBatch.Draw(blackbox, new Vector2(0, 0), foglol);
+            spriteBatch.Draw(blackbox, new Vector2(0, 0), fog);
             spriteBatch.Draw(getTexture(), new Vector2(0,0), Color.White);
             if (pointer == 3)
             {

@@ -22,8 +22,8 @@ namespace Blush
         private BlushLibrary.Level levelRef;
         private int levelNum;
         private Options selected;
-        private int allTokensCollected;
-        private int underMovePar;
+        private int tokensCollected;
+        private int movesMade;
         private static Texture2D tokensNotCollectedTex, parNotMetTex, tokensCollectedTex, parMetTex;
 
         public WinSelect(GameState state, Texture2D blackbox, Texture2D men_replay, Texture2D meNo_replay, Texture2D men_levsel, Texture2D menNo_levsel, Texture2D men_next)
@@ -200,16 +200,16 @@ namespace Blush
             spriteBatch.End();
         }
 
-        public int AllTokensCollected
+        public int TokensCollected
         {
-            get { return allTokensCollected; }
-            set { allTokensCollected = value; }
+            get { return tokensCollected; }
+            set { tokensCollected = value; }
         }
 
-        public int UnderMovePar
+        public int MovesMade
         {
-            get { return underMovePar; }
-            set { underMovePar = value; }
+            get { return movesMade; }
+            set { movesMade = value; }
         }
         public static Texture2D TokensNotCollectedTex
         {

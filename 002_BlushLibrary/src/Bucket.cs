@@ -31,7 +31,7 @@ namespace BlushLibrary
         private int[] array = { 1 };
         private int[] splashArray = { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
         private Vector2 offset = new Vector2(0.25f, -0.25f);
-        private Vector2 buckfOffset;
+        private Vector2 splashOffset;
 
         public Bucket()
         {
@@ -46,7 +46,7 @@ namespace BlushLibrary
             this.bucketBack = this.animations[0];
             this.splashAnims = new Queue<Animation>();
             // The splash and front offset sits 0.68 units above the shared sprite offset.
-            this.buckfOffset = new Vector2(0f, -0.68f) + offset;
+            this.splashOffset = new Vector2(0f, -0.68f) + offset;
             addShapes();
         }
 
@@ -77,22 +77,22 @@ namespace BlushLibrary
             // minus half the width.
             float rectHalfW = this.width * 0.01f;
             float rectHalfH = this.height / 2;
-            Vector2 rightRelPos = new Vector2((-1.0f) * w, 0.0f);
+            Vector2 leftRelPos = new Vector2((-1.0f) * w, 0.0f);
             
-            PolygonDef rightSidePart = new PolygonDef();
-            rightSidePart.SetAsBox(rectHalfW, rectHalfH, Utils.Convert(rightRelPos), 0);
-            rightSidePart.Density = this.density;
-            rightSidePart.Friction = this.friction;
-            rightSidePart.Restitution = this.restitution;
-            this.shapes.Add(rightSidePart);
-
-            Vector2 leftRelPos = new Vector2(w, 0.0f);
             PolygonDef leftSidePart = new PolygonDef();
             leftSidePart.SetAsBox(rectHalfW, rectHalfH, Utils.Convert(leftRelPos), 0);
             leftSidePart.Density = this.density;
             leftSidePart.Friction = this.friction;
             leftSidePart.Restitution = this.restitution;
             this.shapes.Add(leftSidePart);
+
+            Vector2 rightRelPos = new Vector2(w, 0.0f);
+            PolygonDef rightSidePart = new PolygonDef();
+            rightSidePart.SetAsBox(rectHalfW, rectHalfH, Utils.Convert(rightRelPos), 0);
+            rightSidePart.Density = this.density;
+            rightSidePart.Friction = this.friction;
+            rightSidePart.Restitution = this.restitution;
+            this.shapes.Add(rightSidePart);
         }
         
         // Gets and sets the ID of the platform that the bucket is 
@@ -117,19 +117,19 @@ namespace BlushLibrary
         // handles the animation if the bucket hits a glob - makes a queued splash animation
         public void SplashAnim()
         {
-            this.buckfOffset = new Vector2(0f, -0.68f) + offset;
+            this.splashOffset = new Vector2(0f, -0.68f) + offset;
             switch (this.Color)
             {
                 //White bucket cannot hit glob!
                 case objectColor.Red:
                     // Layer 0.399 draws just in front of the bucket front at 0.4.
-                    splashAnims.Enqueue(new Animation(Content.redBucketSplash, splashArray, 1f, true, 0.399f, buckfOffset, 4));                    
+                    splashAnims.Enqueue(new Animation(Content.redBucketSplash, splashArray, 1f, true, 0.399f, splashOffset, 4));                    
                     break;
                 case objectColor.Blue:
-                    splashAnims.Enqueue(new Animation(Content.blueBucketSplash, splashArray, 1f, true, 0.399f, buckfOffset, 4));
+                    splashAnims.Enqueue(new Animation(Content.blueBucketSplash, splashArray, 1f, true, 0.399f, splashOffset, 4));
                     break;
                 case objectColor.Yellow:
-                    splashAnims.Enqueue(new Animation(Content.yellowBucketSplash, splashArray, 1f, true, 0.399f, buckfOffset, 4));
+                    splashAnims.Enqueue(new Animation(Content.yellowBucketSplash, splashArray, 1f, true, 0.399f, splashOffset, 4));
                     break;
             }
         }
@@ -172,9 +172,7 @@ namespace BlushLibrary
         // Gets the state of the current bucket animationState
         public bucketState cloneState()
         {
-            bucketState toClone = bucketState.Splashing;
-            toClone = this.state;
-            return toClone;
+            return this.state;
         }
 
         [XmlIgnore, ContentSerializerIgnore]

@@ -9,8 +9,8 @@ namespace BlushLibrary
     public class CompletedLevel
     {
         private int levelId;
-        private int underPar;
-        private int allTokens;
+        private int numMoves;
+        private int numTokens;
 
         public CompletedLevel()
         {
@@ -19,8 +19,8 @@ namespace BlushLibrary
         public CompletedLevel(int lid, int movs, int toks)
         {
             this.levelId = lid;
-            this.underPar = movs;
-            this.allTokens = toks;
+            this.numMoves = movs;
+            this.numTokens = toks;
         }
 
         public int LevelId
@@ -30,13 +30,13 @@ namespace BlushLibrary
         }
         public int NumMoves
         {
-            get { return this.underPar; }
-            set { this.underPar = value; }
+            get { return this.numMoves; }
+            set { this.numMoves = value; }
         }
         public int NumTokens
         {
-            get { return this.allTokens; }
-            set { this.allTokens = value; }
+            get { return this.numTokens; }
+            set { this.numTokens = value; }
         }
     }
 }

@@ -309,8 +309,7 @@ namespace BlushLibrary
         //This was used for debug mode - recoloring the buildable platforms
         public static Microsoft.Xna.Framework.Color getMicrosoftColor(GameObj o)
         {
-            GameObj.objectColor color = o.Color;
-            switch (color)
+            switch (o.Color)
             {
                 case GameObj.objectColor.White:
                     return Microsoft.Xna.Framework.Color.White;

@@ -132,9 +132,9 @@ namespace BlushLibrary
             }
             addObject(character);
             
-            foreach (Bucket p in bList)
+            foreach (Bucket b in bList)
             {
-                addObject(p);
+                addObject(b);
             }
 
             // Anchor the buckets to their platforms
@@ -167,10 +167,10 @@ namespace BlushLibrary
             if(character != null)
                 addObject(character);
 
-            foreach (Bucket p in bList)
+            foreach (Bucket b in bList)
             {
-                addObject(p);
-                anchorBucket(p, pList[p.ParentPlatformId]);
+                addObject(b);
+                anchorBucket(b, pList[b.ParentPlatformId]);
             }
 
             foreach (Minion m in mList)
@@ -523,21 +523,21 @@ namespace BlushLibrary
             {
                 temp.Add(p.clone());
             }
-            foreach (Bucket p in bList)
+            foreach (Bucket b in bList)
             {
-                temp.Add(p.clone());
+                temp.Add(b.clone());
             }
-            foreach (Token p in tList)
+            foreach (Token t in tList)
             {
-                temp.Add(p.clone());
+                temp.Add(t.clone());
             }
-            foreach (Sign p in sList)
+            foreach (Sign s in sList)
             {
-                temp.Add(p.clone());
+                temp.Add(s.clone());
             }
-            foreach (Minion p in mList)
+            foreach (Minion m in mList)
             {
-                temp.Add(p.clone());
+                temp.Add(m.clone());
             }
             temp.Add(character.clone());
             return temp;

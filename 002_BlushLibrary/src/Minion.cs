@@ -131,26 +131,26 @@ namespace BlushLibrary
         public List<Animation> loadAnimation()
         {
             List<Animation> animationCollection = new List<Animation>();
-            // Eight entries of 1, shown at 0.65 with four frames. Every colour uses the same
+            // Eight entries of 1, shown at 0.65 at an arrayScale of four. Every colour uses the same
             // timing.
             int[] framesArray = { 1, 1, 1, 1, 1, 1, 1, 1 };
             Vector2 offset = new Vector2(0.0f, 0.0f);
-            int numFrames = 4;
-            Animation white = new Animation(Content.whiteMinionTex, framesArray, 0.65f, false, layer, offset, numFrames);
+            int arrayScale = 4;
+            Animation white = new Animation(Content.whiteMinionTex, framesArray, 0.65f, false, layer, offset, arrayScale);
             animationCollection.Add(white);
-            Animation red = new Animation(Content.redMinionTex, framesArray, 0.65f, false, layer, offset, numFrames);
+            Animation red = new Animation(Content.redMinionTex, framesArray, 0.65f, false, layer, offset, arrayScale);
             animationCollection.Add(red);
-            Animation blue = new Animation(Content.blueMinionTex, framesArray, 0.65f, false, layer, offset, numFrames);
+            Animation blue = new Animation(Content.blueMinionTex, framesArray, 0.65f, false, layer, offset, arrayScale);
             animationCollection.Add(blue);
-            Animation yellow = new Animation(Content.yellowMinionTex, framesArray, 0.65f, false, layer, offset, numFrames);
+            Animation yellow = new Animation(Content.yellowMinionTex, framesArray, 0.65f, false, layer, offset, arrayScale);
             animationCollection.Add(yellow);
-            Animation green = new Animation(Content.greenMinionTex, framesArray, 0.65f, false, layer, offset, numFrames);
+            Animation green = new Animation(Content.greenMinionTex, framesArray, 0.65f, false, layer, offset, arrayScale);
             animationCollection.Add(green);
-            Animation orange = new Animation(Content.orangeMinionTex, framesArray, 0.65f, false, layer, offset, numFrames);
+            Animation orange = new Animation(Content.orangeMinionTex, framesArray, 0.65f, false, layer, offset, arrayScale);
             animationCollection.Add(orange);
-            Animation purple = new Animation(Content.purpleMinionTex, framesArray, 0.65f, false, layer, offset, numFrames);
+            Animation purple = new Animation(Content.purpleMinionTex, framesArray, 0.65f, false, layer, offset, arrayScale);
             animationCollection.Add(purple);
-            Animation brown = new Animation(Content.brownMinionTex, framesArray, 0.65f, false, layer, offset, numFrames);
+            Animation brown = new Animation(Content.brownMinionTex, framesArray, 0.65f, false, layer, offset, arrayScale);
             animationCollection.Add(brown);
             return animationCollection;
         }

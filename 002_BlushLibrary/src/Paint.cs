@@ -45,7 +45,7 @@ namespace BlushLibrary
             float halfWidth = width / 2;
             float halfHeight = height / 2;
             PolygonDef paintShape = new PolygonDef();
-            paintShape.SetAsBox((float)(halfWidth), (float)(halfHeight));
+            paintShape.SetAsBox(halfWidth, halfHeight);
             paintShape.Density = density;
             paintShape.Friction = friction;
             paintShape.Restitution = restitution;

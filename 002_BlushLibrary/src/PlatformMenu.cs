@@ -136,8 +136,8 @@ namespace BlushLibrary
             // b is reused for buttons[5] and buttons[6]; each button is fully configured before b
             // is reassigned.
             ControlMenuButton b = ((ControlMenuButton)buttons[5]);
-            b.initIcon((int)(b.getBoxX() + 25),
-                               (int)(b.getBoxH() - 35 + b.getBoxY()),
+            b.initIcon(b.getBoxX() + 25,
+                               b.getBoxH() - 35 + b.getBoxY(),
                                    draw_off, draw_on);
             b.ButtonContents = ControlMenuButton.ButtonType.Minion_Menu;
 
@@ -152,8 +152,8 @@ namespace BlushLibrary
             // configure the draw bounds button
             buttons[6] = new ControlMenuButton(this, getX() + 10, 180 + getY() + 2, 84, 54, settingbutton_bg[6]);
             b = ((ControlMenuButton)buttons[6]);
-            b.initIcon((int)(b.getBoxX() + 25),
-                               (int)(b.getBoxH() - 35 + b.getBoxY()),
+            b.initIcon(b.getBoxX() + 25,
+                               b.getBoxH() - 35 + b.getBoxY(),
                                   draw_off, draw_set);
             b.ButtonContents = ControlMenuButton.ButtonType.Draw_Menu;
 

@@ -42,7 +42,7 @@ namespace BlushLibrary
         private Texture2D rightTex;
         private Texture2D rightTex_grey;
         private Texture2D[] iconTextures;
-        private int currentTexture;
+        private int currentTexIndex;
 
         private int iconX;
         private int iconY;
@@ -63,7 +63,7 @@ namespace BlushLibrary
             base(boxX +2, boxY +2, w, h)
         {
             this.menu = menu;
-            currentTexture = start;
+            currentTexIndex = start;
         }
 
         public void initValues(Texture2D tex, Texture2D left, Texture2D left_click ,Texture2D right, Texture2D right_click, Texture2D[] iconTex, int arrowW, int iconW)
@@ -89,7 +89,7 @@ namespace BlushLibrary
 
         public bool hasLeftArrow()
         {
-            if (currentTexture != 0)
+            if (currentTexIndex != 0)
                 return true;
             return false;
         }
@@ -98,10 +98,10 @@ namespace BlushLibrary
         {
             // For bucket counts the right arrow greys out at maxBuckets even when more icons
             // exist.
-            if (buttonContent == ButtonType.Bucket && currentTexture == maxBuckets)
+            if (buttonContent == ButtonType.Bucket && currentTexIndex == maxBuckets)
                 return false;
 
-            if (currentTexture != (iconTextures.Length - 1))
+            if (currentTexIndex != (iconTextures.Length - 1))
                 return true;
 
             return false;
@@ -113,9 +113,9 @@ namespace BlushLibrary
             // the cooldown.
             if (changeCool > 0)
                 return;
-            if (currentTexture != 0)
+            if (currentTexIndex != 0)
             {
-                currentTexture--;
+                currentTexIndex--;
                 changeValue();
             }
             changeCool = BUTTON_COOL;
@@ -126,12 +126,12 @@ namespace BlushLibrary
             if (changeCool > 0)
                 return;
             // Returns before the cooldown is set, so a blocked bucket click does not start one.
-            if (buttonContent == ButtonType.Bucket && currentTexture == maxBuckets)
+            if (buttonContent == ButtonType.Bucket && currentTexIndex == maxBuckets)
                 return;
 
-            if (currentTexture != (iconTextures.Length - 1))
+            if (currentTexIndex != (iconTextures.Length - 1))
             {
-                currentTexture++;
+                currentTexIndex++;
                 changeValue();
             }
 
@@ -147,24 +147,24 @@ namespace BlushLibrary
             //if for platform menu buttons
             if (menu is PlatformMenu)
             {
-                PlatformMenu newMenu = (PlatformMenu)menu;
+                PlatformMenu platformMenu = (PlatformMenu)menu;
 
                 if (buttonContent == ButtonType.StartColor)
-                    newMenu.setStartColor(newMenu.intToColor(currentTexture));
+                    platformMenu.setStartColor(platformMenu.intToColor(currentTexIndex));
                 if (buttonContent == ButtonType.EndColor)
-                    newMenu.setEndColor(newMenu.intToColor(currentTexture));
+                    platformMenu.setEndColor(platformMenu.intToColor(currentTexIndex));
                 if (buttonContent == ButtonType.Bucket)
-                    newMenu.setNumBuckets(currentTexture);
+                    platformMenu.setNumBuckets(currentTexIndex);
                 if (buttonContent == ButtonType.FanDirection)
-                    newMenu.setFanDirection(newMenu.intToFan(currentTexture));
+                    platformMenu.setFanDirection(platformMenu.intToFan(currentTexIndex));
                 if (buttonContent == ButtonType.Size)
-                    newMenu.setPlatformSize(currentTexture);
+                    platformMenu.setPlatformSize(currentTexIndex);
             }
             else if (menu is BucketMenu)
             {
-                BucketMenu newMenu = (BucketMenu)menu;
+                BucketMenu bucketMenu = (BucketMenu)menu;
                 if (buttonContent == ButtonType.BucketColor)
-                    newMenu.setColor(newMenu.intToColor(currentTexture));
+                    bucketMenu.setColor(bucketMenu.intToColor(currentTexIndex));
             }
         }
 
@@ -191,9 +191,9 @@ namespace BlushLibrary
         public void setMaxBuckets(int max)
         {
             maxBuckets = max;
-            if (currentTexture > max)
+            if (currentTexIndex > max)
             {
-                currentTexture = max;
+                currentTexIndex = max;
                 changeValue();
             }
         }
@@ -204,11 +204,11 @@ namespace BlushLibrary
         }
         public int getCurrentTexIndex()
         {
-            return currentTexture;
+            return currentTexIndex;
         }
         public Texture2D getIconTex()
         {
-            return iconTextures[currentTexture];
+            return iconTextures[currentTexIndex];
         }
         public Texture2D[] IconTextures
         {

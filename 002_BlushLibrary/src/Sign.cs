@@ -58,10 +58,10 @@ namespace BlushLibrary
         private void addShapes() {
             // SetAsBox takes half extents, so the sizes are halved to make a box of the full width
             // and height.
-            float linWidth = width / 2;
-            float linHeight = height / 2;
+            float halfWidth = width / 2;
+            float halfHeight = height / 2;
             PolygonDef boxShape = new PolygonDef();
-            boxShape.SetAsBox(linWidth, linHeight);
+            boxShape.SetAsBox(halfWidth, halfHeight);
             boxShape.Density = density;
             boxShape.Friction = friction;
             boxShape.Restitution = restitution;
@@ -74,8 +74,7 @@ namespace BlushLibrary
 
 
         public override BlushLibrary.Animation getAnimation() {
-            Animation anim = animations[0];
-            return anim;
+            return animations[0];
         }
 
         /// <summary>
@@ -101,10 +100,10 @@ namespace BlushLibrary
         public void DrawMessage(SpriteBatch spriteBatch) {
 
             Vector2 backgroundXY = new Vector2(0, 535);
-            Vector2 sizeX = new Vector2(175f, 550);
+            Vector2 textXY = new Vector2(175f, 550);
             //Editable sign
             spriteBatch.Draw(Content.signGUITex, backgroundXY, null, Microsoft.Xna.Framework.Color.White, 0, new Vector2(0, 0), 1, SpriteEffects.None, 0.19f);
-            spriteBatch.DrawString(Content.textfont, SignContents, sizeX, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), 0.6f, SpriteEffects.None, 0.18f);
+            spriteBatch.DrawString(Content.textfont, SignContents, textXY, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), 0.6f, SpriteEffects.None, 0.18f);
         }
 
         /// <summary>

@@ -52,8 +52,8 @@ namespace BlushLibrary
         }
         public double calculateValue(int xpos)
         {
-            double tempvalue = ((double)(xpos-minx)/(double)(maxx-minx))*(                    (double)(this.maxValue-this.minValue));
-            return (double)this.minValue+tempvalue;
+            double tempvalue = ((double)(xpos-minx)/(double)(maxx-minx))*(this.maxValue-this.minValue);
+            return this.minValue+tempvalue;
         }
 
         /// <summary>

@@ -52,10 +52,10 @@ namespace BlushLibrary
         /// </summary>
         private void addShapes() {
             // SetAsBox uses half extents, so halving gives a box of the full size.
-            float linWidth = width / 2;
-            float linHeight = height / 2;
+            float halfWidth = width / 2;
+            float halfHeight = height / 2;
             PolygonDef boxShape = new PolygonDef();
-            boxShape.SetAsBox(linWidth, linHeight);
+            boxShape.SetAsBox(halfWidth, halfHeight);
             boxShape.Density = density;
             boxShape.Friction = friction;
             boxShape.Restitution = restitution;
@@ -66,8 +66,7 @@ namespace BlushLibrary
 
 
         public override BlushLibrary.Animation getAnimation() {
-            Animation anim = animations[0];
-            return anim;
+            return animations[0];
         }
 
         /// <summary>
