@@ -136,12 +136,12 @@ namespace Blush
                 {
                     if (itemMenu is BucketMenu)
                     {
-                        BucketMenu pm = (BucketMenu)itemMenu;
+                        BucketMenu bm = (BucketMenu)itemMenu;
                         // The loop stops as soon as a button is chosen, so the first matching
                         // button in array order wins.
-                        for (int i = 0; menuButtonSelected == null && i < pm.getAllButtons().Length; i++)
+                        for (int i = 0; menuButtonSelected == null && i < bm.getAllButtons().Length; i++)
                         {
-                            GUIcomp button = pm.getAllButtons()[i];
+                            GUIcomp button = bm.getAllButtons()[i];
                             if (button is SettingButton){
                                 bool clickLeft = button.clickedInsideLeft(mouseX,mouseY);
                                 bool clickRight = button.clickedInsideRight(mouseX, mouseY);
@@ -154,8 +154,7 @@ namespace Blush
                             }
                             if (button is ControlButton )
                             {
-                                bool clickButton = button.clickedInside(mouseX, mouseY);
-                                if (clickButton){
+                                if (button.clickedInside(mouseX, mouseY)){
                                     menuButtonSelected = button;
                                 }
                             }
@@ -512,15 +511,15 @@ namespace Blush
         public void CheckLevelSelInput()
         {
             KeyboardState state = Keyboard.GetState();
-            bool esc, left, right, ent, down, up, save;
+            bool esc, left, right, ent, down, up, delete;
             ent = state.IsKeyDown(kEnt);
             left = state.IsKeyDown(kLeft);
             right = state.IsKeyDown(kRight);
             esc = state.IsKeyDown(kEsc);
             down = state.IsKeyDown(kDown);
             up = state.IsKeyDown(kUp);
-            // Delete is read into save but not forwarded to the engine here.
-            save = state.IsKeyDown(Keys.Delete);
+            // The Delete key is read but not forwarded to the engine here.
+            delete = state.IsKeyDown(Keys.Delete);
 
             if (LevelSelector.ifTimer())
             {

@@ -568,8 +568,7 @@ namespace Blush
 
             // Same-order clone, so the index from the top snapshot selects the matching token
             // here.
-            GameObj poi = newList.ElementAt(index);
-            newList.Remove(poi);
+            newList.Remove(newList.ElementAt(index));
 
             //and put all of this in the undo stack
             undos.Push(newList);
@@ -721,7 +720,7 @@ namespace Blush
             if (tmp > 0)
             {
                 //train like an animal, literally!
-                for (int exkit = 0; exkit < tmp; exkit++)
+                for (int i = 0; i < tmp; i++)
                 {
                     addBucketToPlatform(pl, newList);
                 }
@@ -730,7 +729,7 @@ namespace Blush
             {
                 // Counts down to the negative difference, so a difference of -2 removes the last
                 // two buckets.
-                for (int bulldozer = 0; bulldozer > tmp; bulldozer--)
+                for (int i = 0; i > tmp; i--)
                 {
                     removeBucketFromPlatform(pl.MyBuckets[pl.MyBuckets.Count - 1], pl, newList);
                 }
@@ -812,8 +811,7 @@ namespace Blush
             List<GameObj> newList = initializeCurrentList();
 
 
-            GameObj go2 = newList.ElementAt(index);
-            go2.Color = col;
+            newList.ElementAt(index).Color = col;
 
             if (workspace.Character != null)
             {
@@ -975,11 +973,8 @@ namespace Blush
             if (undos.Count == 0) return;
 
             //Do's into Redos
-            List<GameObj> of;
-            
             //move it from undos to a pop back onto the redos stack
-            of = undos.Pop();
-            redos.Push(of);
+            redos.Push(undos.Pop());
             
         }
 
@@ -989,8 +984,7 @@ namespace Blush
             if (redos.Count == 0) return;
 
             //Redos into Dos
-            List<GameObj> of = redos.Pop();
-            undos.Push(of);
+            undos.Push(redos.Pop());
         }
 
         public static void clear()

@@ -1079,33 +1079,33 @@ namespace Blush
             switch (LEreq.getInstruction())
             {
                 //processes the selection of the screen
-                case (0): // Object Selection
+                case LERequest.PICKED_ITEM_BUTTON: // Object Selection
                     ItemButton ib = (ItemButton)LEreq.getHitButton();
-                    int geti;
+                    int textureCode;
                     if (ib.ButtonContents == ItemButton.ButtonType.Platform)
                     {
-                        geti = 1;
+                        textureCode = 1;
                     }
                     else if (ib.ButtonContents == ItemButton.ButtonType.Character)
                     {
                         // The character item cannot be picked while a character already exists. -1
                         // means nothing to select.
-                        geti = LevEditorRef.getNoMorePizzy() ? -1 : 0;
+                        textureCode = LevEditorRef.getNoMorePizzy() ? -1 : 0;
                     }
                     else if (ib.ButtonContents == ItemButton.ButtonType.Coin)
                     {
-                        geti = 2;
+                        textureCode = 2;
                     }
                     else
                     {
-                        geti = -1;
+                        textureCode = -1;
                     }
-                    if (geti > -1)
+                    if (textureCode > -1)
                     {
-                        this.LevEditorRef.setSelectedTexture(geti, LEreq.getX(), LEreq.getY(),false);
+                        this.LevEditorRef.setSelectedTexture(textureCode, LEreq.getX(), LEreq.getY(),false);
                     }
                     break;
-                case (1): // Set selected object xy
+                case LERequest.BUTTON_SELECTED: // Set selected object xy
                     // For a hit on a button that is not an ItemButton, the method returns before
                     // the bottom-edge highlight check below.
                     if (LEreq.getHitButton() != null)
@@ -1140,7 +1140,7 @@ namespace Blush
                         LevEditorRef.setHighlight(LevelEditorGUI.allGUIcomp[7]);
                     }
                     break;
-                case (2): // Adding Platform to level
+                case LERequest.RELEASED_ITEM_BUTTON: // Adding Platform to level
                     Vector2 pos = new Vector2(LEreq.getX(), LEreq.getY());
                     ItemButton ib2 = (ItemButton)LEreq.getHitButton();
                     if (ib2.ButtonContents == ItemButton.ButtonType.Platform)
@@ -1163,7 +1163,7 @@ namespace Blush
                     }
                     LevEditorRef.turnOffSelectedTexture();
                     break;
-                case (3): // Control Board Request
+                case LERequest.RELEASED_CONTROL_BUTTON: // Control Board Request
                     ControlButton button = (ControlButton)LEreq.getHitButton();
                     // Condition values go down by 1 here and up by 1 in case 17, so a press lowers
                     // the value that code 17 raises.
@@ -1187,8 +1187,7 @@ namespace Blush
                     {
                         Editor.undo();
                         bool yesCharacter = false;
-                        Level lv = Editor.getWorkspace();
-                        List<GameObj> li = lv.getObList();
+                        List<GameObj> li = Editor.getWorkspace().getObList();
                         // After undo, the workspace is searched for a Character to keep the
                         // one-character rule in step with the actual object list.
                         for (int i = 0; !yesCharacter && i < li.Count; i++ )
@@ -1250,7 +1249,7 @@ namespace Blush
                         Editor.nextBGSong();
                     }
                     break;
-                case (4): // Prepare obj selector
+                case LERequest.PICKED_OBJECT: // Prepare obj selector
                     GameObj go = LEreq.getHitObject();
                     if (go is Character)
                     {
@@ -1271,57 +1270,57 @@ namespace Blush
                     else if (go is Bucket)
                     {
                         Animation anim = go.getAnimation();
-                        Bucket bounty = (Bucket)go;
-                        Animation anim2 = bounty.BucketBack;
+                        Bucket bucket = (Bucket)go;
+                        Animation anim2 = bucket.BucketBack;
                         LevEditorRef.setJustSelectedTexture(anim.Texture, anim2.Texture, false);
                         LevEditorRef.setSelectedTextureXY(LEreq.getX(), LEreq.getY());
                     }
                     break;
-                case (5): // Change position of object.
+                case LERequest.RELEASED_OBJECT: // Change position of object.
                     LEreq.getHitObject();
 
                     Editor.changePosition(LEreq.getHitObject(), new Vector2(LEreq.getX(), LEreq.getY()));
                     // take the object with an x and y and change the position of the object on the level
                     LevEditorRef.turnOffSelectedTexture();
                     break;
-                case (6): // Goes left 1 spot
+                case LERequest.RELEASE_SETTINGS_BUTTON_LEFT: // Goes left 1 spot
                     GUIcomp gui6 = LEreq.getHitButton();
                     if (gui6 is SettingButton)
                     {
                         ((SettingButton)gui6).left();
                     }
                     break;
-                case (7): // Goes right 1 spot
+                case LERequest.RELEASE_SETTINGS_BUTTON_RIGHT: // Goes right 1 spot
                     GUIcomp gui7 = LEreq.getHitButton();
                     if (gui7 is SettingButton)
                     {
                         ((SettingButton)gui7).right();
                     }
                     break;
-                case (8): // turn the platform into the platform with the set conditions.
+                case LERequest.RELEASE_ADD_ON_MENU: // turn the platform into the platform with the set conditions.
                     if (LEreq.getMenu() is PlatformMenu)
                     {
-                        PlatformMenu permInfo = ((PlatformMenu)LEreq.getMenu());
+                        PlatformMenu platMenu = ((PlatformMenu)LEreq.getMenu());
                         Editor.platformMenu(
-                            permInfo.getPlatform(),
-                            permInfo.getStartColor(),
-                            permInfo.getEndColor(),
-                            permInfo.getFanDirection(),
-                            permInfo.getPlatformSize(),
-                            permInfo.getNumBuckets(),
-                            permInfo.getHasMinion(),
-                            permInfo.getBoundNW(),
-                            permInfo.getBoundSE());
+                            platMenu.getPlatform(),
+                            platMenu.getStartColor(),
+                            platMenu.getEndColor(),
+                            platMenu.getFanDirection(),
+                            platMenu.getPlatformSize(),
+                            platMenu.getNumBuckets(),
+                            platMenu.getHasMinion(),
+                            platMenu.getBoundNW(),
+                            platMenu.getBoundSE());
                         LevEditorRef.turnOffMenu();
                         this.ci.turnOffMenu();
 
                     }
                     else if (LEreq.getMenu() is BucketMenu)
                     {
-                        BucketMenu permInfo = ((BucketMenu)LEreq.getMenu());
+                        BucketMenu bucketMenu = ((BucketMenu)LEreq.getMenu());
                         Editor.BucketMenu(
-                            permInfo.getBucket(),
-                            permInfo.getColor());
+                            bucketMenu.getBucket(),
+                            bucketMenu.getColor());
                         LevEditorRef.turnOffMenu();
                         this.ci.turnOffMenu();
                     }
@@ -1330,36 +1329,35 @@ namespace Blush
                     LevEditorRef.setBottomRight(new Vector2(-1f, -1f));
                     LevEditorRef.setTopLeft(new Vector2(-1f, -1f));
                     break;
-                case (9): // Turn Off the Menu but do not delete the object
+                case LERequest.RELEASE_REMOVE_ON_MENU: // Turn Off the Menu but do not delete the object
                     LevEditorRef.turnOffMenu();
                     this.ci.turnOffMenu();
                     LevEditorRef.setBottomRight(new Vector2(-1f, -1f));
                     LevEditorRef.setTopLeft(new Vector2(-1f, -1f));
                     break;
-                case (10): // Turn on "Draw"/whatever change you want - a true
+                case LERequest.RELEASE_DRAW: // Turn on "Draw"/whatever change you want - a true
                     ((ControlMenuButton)LEreq.getHitButton()).setCondition(true);
                     this.LevEditorRef.setDraw();
                     break;
-                case (11): // Turn off "Draw"/whatever change you want - a false
+                case LERequest.UNPRESSED_MENU_BUTTON: // Turn off "Draw"/whatever change you want - a false
                     ((PlatformMenu)LevEditorRef.getMenu()).setBoundNW(LevEditorRef.getNWBound());
                     ((PlatformMenu)LevEditorRef.getMenu()).setBoundSE(LevEditorRef.getSEBound());
                     ((ControlMenuButton)LEreq.getHitButton()).setCondition(false);
                     LevEditorRef.turnOffDraw();
                     break;
-                case (12): // Draw the top left point
+                case LERequest.BUTTON_PRESSED: // Draw the top left point
                     LevEditorRef.setTopLeft(LEreq.getX(), LEreq.getY());
                     // Both corners start at the first click, so the box grows from zero size as
                     // case 13 moves the bottom-right corner.
                     LevEditorRef.setBottomRight(LEreq.getX(), LEreq.getY());
                     break;
-                case (13): // Draw the bottom right point
+                case LERequest.MOUSE_DRAGGING: // Draw the bottom right point
                     LevEditorRef.setBottomRight(LEreq.getX(), LEreq.getY());
                     break;
-                case (14): // Toggle the condition of the menu button
-                    ControlMenuButton cmb = (ControlMenuButton)LEreq.getHitButton();
-                    cmb.toggleCondition();
+                case LERequest.RELEASE_ERASE: // Toggle the condition of the menu button
+                    ((ControlMenuButton)LEreq.getHitButton()).toggleCondition();
                     break;
-                case (15): // Right click menu
+                case LERequest.REMOVE_OBJECT: // Right click menu
                     GameObj go1 = LEreq.getHitObject();
                     if (go1 is Platform)
                     {
@@ -1393,14 +1391,13 @@ namespace Blush
                        
                         
                     break;
-                case (16): // Highlighting an object
-                    GUIcomp go2 = LEreq.getHitButton();
-                    LevEditorRef.setHighlight(go2);
+                case LERequest.CLICKED_ON_GUI_BUTTON: // Highlighting an object
+                    LevEditorRef.setHighlight(LEreq.getHitButton());
                     break;
-                case (17):
+                case LERequest.PICKED_CONTROL_BUTTON:
                     {
-                        ControlButton cmb2 = (ControlButton)LEreq.getHitButton();
-                        cmb2.setCondition(cmb2.getCondition() + 1);
+                        ControlButton controlButton = (ControlButton)LEreq.getHitButton();
+                        controlButton.setCondition(controlButton.getCondition() + 1);
                         break;
                     }
             }

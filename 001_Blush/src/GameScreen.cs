@@ -155,8 +155,8 @@ namespace Blush
             //snaps the camera to the center of the character if possible
             // Centres on the character; positions are multiplied by getScale() here, the same
             // factor used for object draw positions.
-            cameraHOffset = (float)levelRef.getCharacterRef().Position.X * getScale() - GameEngine.screenW / 2;
-            cameraVOffset = (float)levelRef.getCharacterRef().Position.Y * getScale() - GameEngine.screenH / 2;
+            cameraHOffset = levelRef.getCharacterRef().Position.X * getScale() - GameEngine.screenW / 2;
+            cameraVOffset = levelRef.getCharacterRef().Position.Y * getScale() - GameEngine.screenH / 2;
             clampCamera();
         }
 
@@ -301,10 +301,10 @@ namespace Blush
                                 Vector2 location = (getScale() * v + offset - cameraOffset);
                                 // 0.1f * h is passed as a float alpha, so trails of ten or more
                                 // points are fully opaque.
-                                Color alpha = new Color(255f, 255f, 255f, 0.1f * h);
+                                Color trailColor = new Color(255f, 255f, 255f, 0.1f * h);
                                 // Trail copies sit 0.09 to 0.1 layers deeper than the character, so
                                 // with BackToFront they draw behind it.
-                                spriteBatch.Draw(txt, location, rect, alpha, 0f, origin, getScale() * 0.1f*scaleMult, go.DrawEffect, layer + 0.09f + 0.001f * h);
+                                spriteBatch.Draw(txt, location, rect, trailColor, 0f, origin, getScale() * 0.1f*scaleMult, go.DrawEffect, layer + 0.09f + 0.001f * h);
                                 h--;
                             }
                         }
@@ -323,13 +323,13 @@ namespace Blush
                         spriteBatch.Draw(txt, actualLocation +getScale()*offset, rect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, 1.1f * getScale() * 0.1f*scaleMult, go.DrawEffect, layer);
                         if (b.SplashAnimations.Count > 0)
                         {
-                            foreach (Animation splashy in b.SplashAnimations)
+                            foreach (Animation splash in b.SplashAnimations)
                             {
-                                splashy.animate();
+                                splash.animate();
                                 // origin is recomputed per splash and is not restored, but later
                                 // objects compute their own origin fresh.
-                                origin = new Vector2(splashy.Texture.Width / (2 * splashy.FrameCount), splashy.Texture.Height / 2);
-                                spriteBatch.Draw(splashy.Texture, actualLocation + getScale() * splashy.Offset, splashy.ViewRect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, 1.1f * getScale() * 0.1f*splashy.Scale, go.DrawEffect, splashy.Layer);
+                                origin = new Vector2(splash.Texture.Width / (2 * splash.FrameCount), splash.Texture.Height / 2);
+                                spriteBatch.Draw(splash.Texture, actualLocation + getScale() * splash.Offset, splash.ViewRect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, 1.1f * getScale() * 0.1f*splash.Scale, go.DrawEffect, splash.Layer);
                             }
                         }
                     }
@@ -357,7 +357,7 @@ namespace Blush
                                 Texture2D effectText = effects.Texture;
                                 Vector2 effectOrigin = new Vector2(effectText.Width / (2 * effects.FrameCount), effectText.Height / 2);
 
-                                float spriteEffect = 1.0f;
+                                float effectDirection = 1.0f;
                                 float drawRotation = effects.Rotation;
                                 if (p.Color == GameObj.objectColor.Blue || p.Color == GameObj.objectColor.Purple)//arrow
                                 {
@@ -378,7 +378,7 @@ namespace Blush
                                     // PlatformDirection is multiplied into directionalOffset
                                     // below, so a negative direction mirrors the effect to the
                                     // other side.
-                                    spriteEffect = -1 * p.PlatformDirection;//changes flip direction on moving arrows
+                                    effectDirection = -1 * p.PlatformDirection;//changes flip direction on moving arrows
 
 
                                 }
@@ -470,7 +470,7 @@ namespace Blush
 
                                 // The offset is scaled by direction only; effects.Offset is then
                                 // added separately.
-                                Vector2 effectLocation = getScale() * go.Position - cameraOffset + directionalOffset * spriteEffect;
+                                Vector2 effectLocation = getScale() * go.Position - cameraOffset + directionalOffset * effectDirection;
                                 spriteBatch.Draw((effectText), effectLocation + getScale() * effects.Offset, effectRect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), drawRotation, effectOrigin, getScale() * 0.1f * effects.Scale, go.DrawEffect, effects.Layer);
 
                             }
@@ -491,9 +491,9 @@ namespace Blush
                     if (enableMinimap)
                     {
 
-                        // alpha is used as the layer depth of minimap platform markers, so they
+                        // minimapLayer is the layer depth of minimap platform markers, so they
                         // sort last, in front of everything.
-                        float alpha = 0;
+                        float minimapLayer = 0;
                         Color goalColor = new Color(0, 0, 0, 0.1f);
                         if (go is Character)
                         {
@@ -523,19 +523,19 @@ namespace Blush
 
 
                             //platform sized circle
-                            Texture2D platformType = genericSmallPlatformTexture;
+                            Texture2D markerTexture = genericSmallPlatformTexture;
                             // PlatformSize 0 or any other value keeps the small marker.
                             if (((Platform)go).PlatformSize == 1)
                             {
                                 //medium
-                                platformType = genericMedPlatformTexture;
+                                markerTexture = genericMedPlatformTexture;
                             }
                             if (((Platform)go).PlatformSize == 2)
                             {
                                 //large
-                                platformType = genericLargePlatformTexture;
+                                markerTexture = genericLargePlatformTexture;
                             }
-                            spriteBatch.Draw(platformType, (miniMapScale * go.Position) + miniMapOffset, null, ((Platform)go).getGoalMicrosoftColor(), rotation, origin, (miniMapScale) * 0.1f*scaleMult, go.DrawEffect, alpha);
+                            spriteBatch.Draw(markerTexture, (miniMapScale * go.Position) + miniMapOffset, null, ((Platform)go).getGoalMicrosoftColor(), rotation, origin, (miniMapScale) * 0.1f*scaleMult, go.DrawEffect, minimapLayer);
                         }
                     }
                     

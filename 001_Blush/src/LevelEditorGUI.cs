@@ -155,10 +155,8 @@ namespace Blush
             this.return_arrow = return_arrow;
 
             //Prepare selection textures
-            Animation palAnimation = new Animation(Content.smallWhitePlatTex, new int[] { 1 }, 1, false, this.buttonLayer);
-            this.platform = palAnimation.Texture;
-            Animation pAnimation = new Animation(Content.whiteCharTex, new int[] { 1 }, 0.65f, false, this.buttonLayer);
-            this.pizzy = pAnimation.Texture;
+            this.platform = new Animation(Content.smallWhitePlatTex, new int[] { 1 }, 1, false, this.buttonLayer).Texture;
+            this.pizzy = new Animation(Content.whiteCharTex, new int[] { 1 }, 0.65f, false, this.buttonLayer).Texture;
             Vector2 textureXY = new Vector2(0f, 0f);
             // The coin animation keeps 18 frames of 2 each and stays stored, because Draw takes
             // its ViewRect to choose the frame to show.
@@ -414,23 +412,23 @@ namespace Blush
                         spriteBatch.Draw(button.getTexture(), new Vector2(button.getBoxX(), button.getBoxY()),
                             null, Color.White, 0f, new Vector2(0f, 0f), 1f, SpriteEffects.None, pmenucomplayer);
 
-                        SettingButton button_2 = ((SettingButton)button);
+                        SettingButton settingButton = ((SettingButton)button);
 
-                        if (button_2.getIconTex() != null)
+                        if (settingButton.getIconTex() != null)
                         {
-                            spriteBatch.Draw(button_2.getIconTex(), new Vector2(button_2.getIconX(), button_2.getIconY()),
+                            spriteBatch.Draw(settingButton.getIconTex(), new Vector2(settingButton.getIconX(), settingButton.getIconY()),
                                 null, Color.White, 0f, new Vector2(0f, 0f), 1f, SpriteEffects.None, pmenucomplayer);
                         }
 
-                        if (button_2.hasLeftArrow())
+                        if (settingButton.hasLeftArrow())
                         {
-                            spriteBatch.Draw(button_2.getLeftTex(), new Vector2(button_2.getLeftX(), button_2.getLeftY()),
+                            spriteBatch.Draw(settingButton.getLeftTex(), new Vector2(settingButton.getLeftX(), settingButton.getLeftY()),
                                 null, Color.White, 0f, new Vector2(0f, 0f), 1f, SpriteEffects.None, pmenucomplayer);
                         }
 
-                        if (button_2.hasRightArrow())
+                        if (settingButton.hasRightArrow())
                         {
-                            spriteBatch.Draw(button_2.getRightTex(), new Vector2(button_2.getRightX(), button_2.getRightY())
+                            spriteBatch.Draw(settingButton.getRightTex(), new Vector2(settingButton.getRightX(), settingButton.getRightY())
                             , null, Color.White, 0f, new Vector2(0f, 0f), 1f, SpriteEffects.None, pmenucomplayer);
                         }
 
@@ -444,12 +442,12 @@ namespace Blush
 
                     if (button is ControlMenuButton)
                     {
-                        ControlMenuButton button_2 = ((ControlMenuButton)button);
+                        ControlMenuButton menuButton = ((ControlMenuButton)button);
                         // A ControlMenuButton always draws its icon as well, so it must have an
                         // icon texture.
                         spriteBatch.Draw(button.getTexture(), new Vector2(button.getBoxX(), button.getBoxY()),
                             null, Color.White, 0f, new Vector2(0f, 0f), 1f, SpriteEffects.None, pmenucomplayer);
-                        spriteBatch.Draw(button_2.getIconTexture(), new Vector2(button_2.getIconX(), button_2.getIconY()),
+                        spriteBatch.Draw(menuButton.getIconTexture(), new Vector2(menuButton.getIconX(), menuButton.getIconY()),
                             null, Color.White, 0f, new Vector2(0f, 0f), 1f, SpriteEffects.None, pmenucomplayer);
 
                     }
@@ -502,8 +500,7 @@ namespace Blush
             // priority where boxes touch or overlap. A miss, or an empty array, gives null.
             for (int i = 0; answer == null && i < allGUIcomp.Length; i++)
             {
-                bool check = allGUIcomp[i].clickedInside(x, y);
-                if (check)
+                if (allGUIcomp[i].clickedInside(x, y))
                 {
                     return allGUIcomp[i];
                 }

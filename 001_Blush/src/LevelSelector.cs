@@ -13,7 +13,7 @@ namespace Blush
         private static int timerMax = 6;
 
         private int selectedIndex;
-        private Level selectedStoryLevel;
+        private Level selectedLevel;
         private Texture2D backgroundCustom;
         private Texture2D backgroundStory;
         private float previewScale = 1;
@@ -142,7 +142,7 @@ namespace Blush
             this.currentWorld = world;
             if (this.currentWorld == WorldMap.World.Custom) { updateCustomLevels(); }
             selectedIndex = 0;
-            if(getLevels().Count > 0){ selectedStoryLevel = getLevels()[0]; }
+            if(getLevels().Count > 0){ selectedLevel = getLevels()[0]; }
             selectedVerticle = VerticleButton.Levels;
         }
         /// <summary>
@@ -183,14 +183,14 @@ namespace Blush
 
         /// <summary>
         /// After deletion moveLeft picks a neighbouring level; if the list is now empty,
-        /// selectedStoryLevel stays null.
+        /// selectedLevel stays null.
         /// </summary>
         public void deleteCustomLevel()
         {
-            if (currentWorld == WorldMap.World.Custom && selectedStoryLevel != null)
+            if (currentWorld == WorldMap.World.Custom && selectedLevel != null)
             {
-                gameStateRef.deleteLevel(selectedStoryLevel);
-                selectedStoryLevel = null;
+                gameStateRef.deleteLevel(selectedLevel);
+                selectedLevel = null;
                 moveLeft();
             }
         }
@@ -199,11 +199,11 @@ namespace Blush
         {
             // Custom level IDs are offset by 10000; 0 is returned outside custom mode or with no
             // selection.
-            if(currentWorld == WorldMap.World.Custom && selectedStoryLevel != null) { return selectedStoryLevel.ID - 10000; }
+            if(currentWorld == WorldMap.World.Custom && selectedLevel != null) { return selectedLevel.ID - 10000; }
             return 0;
         }
 
-        public Level getCurrentLevel() { return selectedStoryLevel; }
+        public Level getCurrentLevel() { return selectedLevel; }
         
         
         /// <summary>
@@ -220,13 +220,13 @@ namespace Blush
                     // selectedIndex stays at -1 while the world map button is selected; moveRight
                     // resets it to 0.
                     if (selectedIndex < 0) { selectedVerticle = VerticleButton.WorldMap; }
-                    else { selectedStoryLevel = getLevels()[selectedIndex]; }
+                    else { selectedLevel = getLevels()[selectedIndex]; }
                 }
                 else if (selectedVerticle == VerticleButton.WorldMap)
                 {
                     selectedVerticle = VerticleButton.Levels;
                     selectedIndex = getLevels().Count - 1;
-                    selectedStoryLevel = getLevels()[selectedIndex];
+                    selectedLevel = getLevels()[selectedIndex];
                 }
             }
             if (currentWorld == WorldMap.World.Custom && selectedVerticle == VerticleButton.Levels)
@@ -238,7 +238,7 @@ namespace Blush
                 if (getLevels().Count > 0 && getLevels().Count < 5){
                     selectedIndex--;
                     if (selectedIndex < 0) { selectedIndex = getLevels().Count - 1; }
-                    selectedStoryLevel = getLevels()[selectedIndex];
+                    selectedLevel = getLevels()[selectedIndex];
                 }
                 if (getLevels().Count >= 5)
                 {
@@ -251,7 +251,7 @@ namespace Blush
                     }
                     selectedIndex--;
                     if (selectedIndex < 0) { selectedIndex = getLevels().Count - 1; }
-                    selectedStoryLevel = getLevels()[selectedIndex];
+                    selectedLevel = getLevels()[selectedIndex];
                 }
             }
         }
@@ -266,12 +266,12 @@ namespace Blush
                     selectedIndex++;
                     // selectedIndex stays at Count here while on the world map button.
                     if (selectedIndex > getLevels().Count - 1) { selectedVerticle = VerticleButton.WorldMap; }
-                    else { selectedStoryLevel = getLevels()[selectedIndex]; }
+                    else { selectedLevel = getLevels()[selectedIndex]; }
                 }
                 else if (selectedVerticle == VerticleButton.WorldMap)
                 {
                     selectedIndex = 0;
-                    selectedStoryLevel = getLevels()[selectedIndex];
+                    selectedLevel = getLevels()[selectedIndex];
                     selectedVerticle = VerticleButton.Levels;
                 }
             }
@@ -283,7 +283,7 @@ namespace Blush
                 if (getLevels().Count > 0 && getLevels().Count < 5){
                     selectedIndex++;
                     if (selectedIndex > getLevels().Count - 1) { selectedIndex = 0; }
-                    selectedStoryLevel = getLevels()[selectedIndex];
+                    selectedLevel = getLevels()[selectedIndex];
 
                 }
                 if (getLevels().Count >= 5)
@@ -298,7 +298,7 @@ namespace Blush
                     }
                     selectedIndex++;
                     if (selectedIndex > getLevels().Count - 1) { selectedIndex = 0; }
-                    selectedStoryLevel = getLevels()[selectedIndex];
+                    selectedLevel = getLevels()[selectedIndex];
                 }
             }
             
@@ -401,8 +401,8 @@ namespace Blush
             Vector2 origin = new Vector2(0, 0);
             Texture2D backgroundTex = backgroundStory;
             if (currentWorld == WorldMap.World.Custom) { backgroundTex = backgroundCustom; }
-            Vector2 midScreen = new Vector2(326, 138);
-            Color locked = new Color(0.3f, 0.3f, 0.3f, 0.7f);
+            Vector2 previewPosition = new Vector2(326, 138);
+            Color lockedTint = new Color(0.3f, 0.3f, 0.3f, 0.7f);
 
             spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend, SamplerState.LinearClamp, DepthStencilState.None, RasterizerState.CullCounterClockwise);
             spriteBatch.Draw(backgroundTex, new Vector2(0, 0), null, Color.White,
@@ -431,14 +431,14 @@ namespace Blush
             {
                 // Story mode always has a selected level here, since openLevSel sets one and the
                 // story lists are never empty.
-                spriteBatch.DrawString(Content.textfont, GameEngine.getState().findBestParforLevel(selectedStoryLevel) + " / " + selectedStoryLevel.MovePar,
+                spriteBatch.DrawString(Content.textfont, GameEngine.getState().findBestParforLevel(selectedLevel) + " / " + selectedLevel.MovePar,
                     new Vector2(170, 335), Color.Black, -0.241661f, new Vector2(0, 0), .8f, SpriteEffects.None, 0);
 
-                spriteBatch.DrawString(Content.textfont, GameEngine.getState().findBestTokensforLevel(selectedStoryLevel) + " / " + selectedStoryLevel.TokenList.Count,
+                spriteBatch.DrawString(Content.textfont, GameEngine.getState().findBestTokensforLevel(selectedLevel) + " / " + selectedLevel.TokenList.Count,
                     new Vector2(170, 380), Color.Black, -0.241661f, new Vector2(0, 0), .8f, SpriteEffects.None, 0);
             }
 
-            int num = 0;
+            int slotX = 0;
             int start = 0;
             int numLevels;
 
@@ -478,31 +478,31 @@ namespace Blush
                 {
                     if (currentWorld == WorldMap.World.Custom)
                     {
-                        num = start + i * numSpace;
+                        slotX = start + i * numSpace;
                     }
-                    else { num = start + (i+1) * numSpace; }
+                    else { slotX = start + (i+1) * numSpace; }
                     // Slot i shows level (startI + i) wrapped by the list size, so the highlight
                     // follows the selection even when the window has wrapped past the end; story
                     // worlds never change startI in moveLeft or moveRight.
                     if ((startI+i) % (getLevels().Count) == selectedIndex && selectedVerticle == VerticleButton.Levels)
                     {
-                        spriteBatch.Draw(highlight_short, new Vector2(num-41, 512), null, Color.White,
+                        spriteBatch.Draw(highlight_short, new Vector2(slotX-41, 512), null, Color.White,
                                 0.0f, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.5f);
                     }
                     // Labels are one-based: slot 0 with startI 0 prints "1".
-                    spriteBatch.DrawString(textfont, "" + ((startI + i) % (getLevels().Count) + 1), new Vector2(num + 10, 554), Color.Black, 
+                    spriteBatch.DrawString(textfont, "" + ((startI + i) % (getLevels().Count) + 1), new Vector2(slotX + 10, 554), Color.Black, 
                         0.0f, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.0f);
                 }
             }
             // Preview objects are placed at three times their level position, scaled by
-            // universalScale and offset to midScreen.
-            if (selectedStoryLevel != null)
+            // universalScale and offset to previewPosition.
+            if (selectedLevel != null)
             {
-                Level preview = selectedStoryLevel;
+                Level preview = selectedLevel;
                 Texture2D back = preview.Background;
                 List<GameObj> previewObjs = preview.Objects;
 
-                spriteBatch.Draw(back, (universalScale * (3 * new Vector2(0, 0))) + midScreen, null, Color.White,
+                spriteBatch.Draw(back, (universalScale * (3 * new Vector2(0, 0))) + previewPosition, null, Color.White,
                                     0.0f, origin * 0.65f * universalScale, 0.65f * previewScale * universalScale, SpriteEffects.None, 0.9f);
                 for (int i = 0; i < previewObjs.Count; i++)
                 {
@@ -521,7 +521,7 @@ namespace Blush
                     // texture's width.
                     Vector2 center = new Vector2(tex.Width / (2*numFrames), tex.Height / 2);
 
-                    spriteBatch.Draw(tex, (universalScale * (3 * previewObjs[i].Position)) + midScreen, new Rectangle?(viewRect), Color.White,
+                    spriteBatch.Draw(tex, (universalScale * (3 * previewObjs[i].Position)) + previewPosition, new Rectangle?(viewRect), Color.White,
                                     rotation, center*scale*universalScale, 0.3f*scale*universalScale, previewObjs[i].DrawEffect, layer);
 
                     if (previewObjs[i] is Bucket)
@@ -530,7 +530,7 @@ namespace Blush
                         Animation anim2 = b.BucketBack;
                         // The bucket back reuses the front's view rectangle and origin, so both
                         // textures must share frame layout.
-                        spriteBatch.Draw(anim2.Texture, (universalScale * (3 * previewObjs[i].Position)) + midScreen, new Rectangle?(viewRect), Color.White,
+                        spriteBatch.Draw(anim2.Texture, (universalScale * (3 * previewObjs[i].Position)) + previewPosition, new Rectangle?(viewRect), Color.White,
                                 0.0f, center * scale*universalScale, 0.3f * scale*universalScale, previewObjs[i].DrawEffect, anim2.Layer);
                     }
                     
@@ -543,7 +543,7 @@ namespace Blush
                     new Vector2(280, 475), Color.Black, 0, new Vector2(0, 0), .6f, SpriteEffects.None, 0.18f);
                     // Lock overlay uses layer 0, the front in BackToFront sorting, so it covers
                     // the preview drawn at 0.9.
-                    spriteBatch.Draw(lockedTex, (universalScale * (3 * new Vector2(0, 0))) + midScreen, null, locked,
+                    spriteBatch.Draw(lockedTex, (universalScale * (3 * new Vector2(0, 0))) + previewPosition, null, lockedTint,
                                         0.0f, origin * 0.65f * universalScale, 0.65f * previewScale * universalScale, SpriteEffects.None, 0.00f);
                 }
 
@@ -563,7 +563,7 @@ namespace Blush
             get { return selectedIndex; }
         }
 
-        public void dumpLevel() { selectedStoryLevel = null; }
+        public void dumpLevel() { selectedLevel = null; }
 
         
         public bool StoryMode

@@ -201,7 +201,7 @@ namespace Blush
         {
             // The platform colour is read once here. BLUE has no contact case because blue is
             // driven from Simulate, through the non-contact path.
-            GameObj.objectColor p = plat.Color;
+            GameObj.objectColor platColor = plat.Color;
 
             if (a is Character)
             {
@@ -219,7 +219,7 @@ namespace Blush
                 }
             }
 
-            switch (p)
+            switch (platColor)
             {
                 case GameObj.objectColor.Red:
                     red(a, plat);
@@ -242,8 +242,7 @@ namespace Blush
         //Method to process when a platform is affected by a non contact object like an item.
         private static void processNonContactInteraction(GameObj a, GameObj plat)
         {
-            GameObj.objectColor p = plat.Color;
-            switch (p)
+            switch (plat.Color)
             {
                 case GameObj.objectColor.Red:
                     red(a, plat);
@@ -347,8 +346,7 @@ namespace Blush
             }
             else if (p is Minion)
             {
-                Minion min = p as Minion;
-                min.BlendCoolDown = Minion.coolDownDuration;
+                (p as Minion).BlendCoolDown = Minion.coolDownDuration;
             }
         }
 
@@ -386,7 +384,7 @@ namespace Blush
 
             ((Platform)plat).IsMoving = false;
 
-            float H = 20;
+            float fanReach = 20;
             Vector2 ap = Utils.Convert(a.getBody().GetPosition());
             Vector2 pp = Utils.Convert(plat.getBody().GetPosition());
 
@@ -403,9 +401,9 @@ namespace Blush
                 Content.fanWhirInst.Play();
             }
 
-            // Each fan pushes only within H = 20 units in front of its face, and only within the
+            // Each fan pushes only within fanReach = 20 units in front of its face, and only within the
             // platform's extent across that axis.
-            if (((Platform)plat).FanDirection == Platform.fanDirection.Up && pp.Y > ap.Y && pp.Y - ap.Y < H && ap.X < pp.X + plat.getW() / 2 && ap.X > pp.X - plat.getW() / 2)
+            if (((Platform)plat).FanDirection == Platform.fanDirection.Up && pp.Y > ap.Y && pp.Y - ap.Y < fanReach && ap.X < pp.X + plat.getW() / 2 && ap.X > pp.X - plat.getW() / 2)
             {
                 if (a is Character)
                 {
@@ -417,7 +415,7 @@ namespace Blush
 
                 a.getBody().ApplyForce(Utils.Convert(upForce), a.getBody().GetPosition());
             }
-            if (((Platform)plat).FanDirection == Platform.fanDirection.Down && pp.Y < ap.Y && ap.Y - pp.Y < H && ap.X < pp.X + plat.getW() / 2 && ap.X > pp.X - plat.getW() / 2)
+            if (((Platform)plat).FanDirection == Platform.fanDirection.Down && pp.Y < ap.Y && ap.Y - pp.Y < fanReach && ap.X < pp.X + plat.getW() / 2 && ap.X > pp.X - plat.getW() / 2)
             {
                 if (a is Character)
                 {
@@ -427,7 +425,7 @@ namespace Blush
                 a.getBody().ApplyForce(Utils.Convert(upForce * -1), a.getBody().GetPosition());
             }
 
-            if (((Platform)plat).FanDirection == Platform.fanDirection.Left && pp.X > ap.X && pp.X - ap.X < H && ap.Y < pp.Y + plat.getH() / 2 && ap.Y > pp.Y - plat.getH() / 2)
+            if (((Platform)plat).FanDirection == Platform.fanDirection.Left && pp.X > ap.X && pp.X - ap.X < fanReach && ap.Y < pp.Y + plat.getH() / 2 && ap.Y > pp.Y - plat.getH() / 2)
             {
                 if (a is Character)
                 {
@@ -437,7 +435,7 @@ namespace Blush
 
                 a.getBody().ApplyForce(Utils.Convert(sideForce), a.getBody().GetPosition());
             }
-            if (((Platform)plat).FanDirection == Platform.fanDirection.Right && pp.X < ap.X && ap.X - pp.X < H && ap.Y < pp.Y + plat.getH() / 2 && ap.Y > pp.Y - plat.getH() / 2)
+            if (((Platform)plat).FanDirection == Platform.fanDirection.Right && pp.X < ap.X && ap.X - pp.X < fanReach && ap.Y < pp.Y + plat.getH() / 2 && ap.Y > pp.Y - plat.getH() / 2)
             {
                 if (a is Character)
                 {
@@ -844,7 +842,7 @@ namespace Blush
                     if (orangeList.ElementAt(i) != ((Platform)plat))
                     {
                         loc = orangeList.ElementAt(i);
-                        float dist = distance(loc, a);
+                        float dist = squaredDistance(loc, a);
                         if (dist < minDist || candidateLoc == null)
                         {
                             minDist = dist;
@@ -874,7 +872,7 @@ namespace Blush
                         if (orangeList.ElementAt(i) != ((Platform)plat))
                         {
                             loc = orangeList.ElementAt(i);
-                            float dist = distance(loc, a);
+                            float dist = squaredDistance(loc, a);
                             if (dist < minDist || candidateLoc == null)
                             {
                                 minDist = dist;
@@ -937,7 +935,7 @@ namespace Blush
             // The origin is the starting point, so a red platform only counts as closest once it
             // is nearer to the character than (0,0) is. If no red platform is nearer, the volume
             // is based on the distance to the origin.
-            Vector2 closestBucket = new Vector2(0, 0);
+            Vector2 closestFan = new Vector2(0, 0);
             // Gravity is cancelled before the step for every object that has gravity turned off.
             foreach (GameObj o in objs)
             {
@@ -1042,9 +1040,9 @@ namespace Blush
                 {
                     // Squared distances are compared here, which avoids a square root. The
                     // ordering is the same as with true distances.
-                    if ((p.Position.X - character.Position.X) * (p.Position.X - character.Position.X) + (p.Position.Y - character.Position.Y) * (p.Position.Y - character.Position.Y) < (closestBucket.X - character.Position.X) * (closestBucket.X - character.Position.X) + (closestBucket.Y - character.Position.Y) * (closestBucket.Y - character.Position.Y))
+                    if ((p.Position.X - character.Position.X) * (p.Position.X - character.Position.X) + (p.Position.Y - character.Position.Y) * (p.Position.Y - character.Position.Y) < (closestFan.X - character.Position.X) * (closestFan.X - character.Position.X) + (closestFan.Y - character.Position.Y) * (closestFan.Y - character.Position.Y))
                     {
-                        closestBucket = p.Position;
+                        closestFan = p.Position;
                     }
                     // A red fan acts on every non-platform object each step, whether or not they
                     // touch.
@@ -1081,14 +1079,14 @@ namespace Blush
                 }
             }
 
-            float volume = (float)Math.Sqrt((closestBucket.X - character.Position.X) * (closestBucket.X - character.Position.X) + (closestBucket.Y - character.Position.Y) * (closestBucket.Y - character.Position.Y));
+            float fanDistance = (float)Math.Sqrt((closestFan.X - character.Position.X) * (closestFan.X - character.Position.X) + (closestFan.Y - character.Position.Y) * (closestFan.Y - character.Position.Y));
             // This scales the distance to the nearest red platform by roughly 200 units. At
             // distance 0 the fan plays at 0.1, at 100 it plays at about 0.05, and at 200 it is
             // silent.
-            volume = (float)(volume / Math.Sqrt(40000.00119209291));
+            fanDistance = (float)(fanDistance / Math.Sqrt(40000.00119209291));
             if (Content.fanWhirInst.State == SoundState.Playing)
             {
-                Content.fanWhirInst.Volume = 0.1f - volume * 0.1f;
+                Content.fanWhirInst.Volume = 0.1f - fanDistance * 0.1f;
             }
 
             foreach (GameObj o in objs)
@@ -1187,7 +1185,7 @@ namespace Blush
             return count > 0;
         }
 
-        public static float distance(GameObj o1, GameObj o2)
+        public static float squaredDistance(GameObj o1, GameObj o2)
         {
             // This returns the squared distance, not the distance. For example, (0,0) to (3,4)
             // gives 25. Callers only compare the results, so the ordering holds.
@@ -1526,7 +1524,7 @@ namespace Blush
             // The character counts as grounded by the sensor only when its vertical speed is
             // within JumpAmt. Rising or falling faster does not count.
             if (Platform.characterSensorName.Equals(shapeA.UserData) && level.getCharacterRef() != shapeB.GetBody().GetUserData()
-                && Math.Abs(((Character)level.getCharacterRef()).Body.GetLinearVelocity().Y) <= level.getCharacterRef().JumpAmt)
+                && Math.Abs(level.getCharacterRef().Body.GetLinearVelocity().Y) <= level.getCharacterRef().JumpAmt)
             {
                 level.getCharacterRef().IsOnPlatform = true;
             }

@@ -581,7 +581,7 @@ namespace Blush
         /// </summary>
         public void startMove(int direction)
         {
-            Vector2 oldWorld = getPosition(currentWorld);
+            Vector2 oldPosition = getPosition(currentWorld);
             switch(direction)
             {
                 case (0): // left
@@ -617,7 +617,7 @@ namespace Blush
             {
                 // Per-frame step, so that num_frames steps cover the full distance. The
                 // coordinates are ints, but dividing a float keeps the fractional step.
-                moveDirection = new Vector2((getPosition(destination).X - oldWorld.X) / num_frames, (getPosition(destination).Y - oldWorld.Y) / num_frames);
+                moveDirection = new Vector2((getPosition(destination).X - oldPosition.X) / num_frames, (getPosition(destination).Y - oldPosition.Y) / num_frames);
                 // Nothing here blocks a new startMove while walking. is_Moving is exposed so
                 // callers can check first.
                 isMoving = true;

@@ -90,36 +90,35 @@ namespace BlushLibrary
         /// </summary>
         private void addShapes()
         {
-            PolygonDef Hexagon = new PolygonDef();
-            Hexagon.VertexCount = 7;
+            PolygonDef bodyShape = new PolygonDef();
+            bodyShape.VertexCount = 7;
             // The vertices wind in a fixed order around the outline. Changing the winding or
             // breaking convexity would produce an invalid Box2D polygon.
-            Hexagon.Vertices[0] = Utils.Convert(new Vector2(-.75f, 1.4f));
-            Hexagon.Vertices[1] = Utils.Convert(new Vector2(-3f, 0f));
-            Hexagon.Vertices[2] = Utils.Convert(new Vector2(-1.3f, -1.4f));
-            Hexagon.Vertices[3] = Utils.Convert(new Vector2(0f, -2.2f));
-            Hexagon.Vertices[4] = Utils.Convert(new Vector2(1.3f, -1.4f));
-            Hexagon.Vertices[5] = Utils.Convert(new Vector2(3f, 0f));
-            Hexagon.Vertices[6] = Utils.Convert(new Vector2(.75f, 1.4f));
-            Hexagon.Density = density;
-            Hexagon.Friction = friction;
-            Hexagon.Restitution = restitution;
-            shapes.Add(Hexagon);
+            bodyShape.Vertices[0] = Utils.Convert(new Vector2(-.75f, 1.4f));
+            bodyShape.Vertices[1] = Utils.Convert(new Vector2(-3f, 0f));
+            bodyShape.Vertices[2] = Utils.Convert(new Vector2(-1.3f, -1.4f));
+            bodyShape.Vertices[3] = Utils.Convert(new Vector2(0f, -2.2f));
+            bodyShape.Vertices[4] = Utils.Convert(new Vector2(1.3f, -1.4f));
+            bodyShape.Vertices[5] = Utils.Convert(new Vector2(3f, 0f));
+            bodyShape.Vertices[6] = Utils.Convert(new Vector2(.75f, 1.4f));
+            bodyShape.Density = density;
+            bodyShape.Friction = friction;
+            bodyShape.Restitution = restitution;
+            shapes.Add(bodyShape);
 
             // The sensor is width / 4 wide, so SetAsBox gets half of that, width / 8, as its
             // half-width, and 0.05 as its half-height. It is centred at half the character's
             // height on the Y axis.
             float width_of_sensor = width/4;
-            float height_of_sensor = height/2;
-            Vector2 center_of_sensor = new Vector2(0, height_of_sensor);
-            PolygonDef sign_sensor = new PolygonDef();
+            Vector2 center_of_sensor = new Vector2(0, height/2);
+            PolygonDef character_sensor = new PolygonDef();
             // As a sensor it reports overlaps but never pushes other bodies. It is tagged with
             // Platform.characterSensorName so that contact code can tell it apart from the body
             // polygon.
-            sign_sensor.IsSensor = true;
-            sign_sensor.UserData = Platform.characterSensorName;
-            sign_sensor.SetAsBox(width_of_sensor/2, .05f, Utils.Convert(center_of_sensor), 0);
-            shapes.Add(sign_sensor);
+            character_sensor.IsSensor = true;
+            character_sensor.UserData = Platform.characterSensorName;
+            character_sensor.SetAsBox(width_of_sensor/2, .05f, Utils.Convert(center_of_sensor), 0);
+            shapes.Add(character_sensor);
         }
 
         /// <summary>
@@ -216,7 +215,7 @@ namespace BlushLibrary
                     // threshold. Below the threshold, a constant force is applied instead.
                     if (Math.Abs(Velocity.X) >= currentMaxSpeed * maxSpeedFactor)
                     {
-                        getBody().SetLinearVelocity(Utils.Convert(new Vector2((float)Math.Abs((Math.Sign(Velocity.X)) * currentMaxSpeed) * -1, Velocity.Y)));
+                        getBody().SetLinearVelocity(Utils.Convert(new Vector2(Math.Abs((Math.Sign(Velocity.X)) * currentMaxSpeed) * -1, Velocity.Y)));
                     }
                     
                     else
@@ -269,7 +268,7 @@ namespace BlushLibrary
                     // without, X is set to +25 or +15 and Y is kept.
                     if (Math.Abs(Velocity.X) >= currentMaxSpeed * maxSpeedFactor)
                     {
-                        getBody().SetLinearVelocity(Utils.Convert(new Vector2((float)Math.Abs((Math.Sign(Velocity.X)) * currentMaxSpeed), Velocity.Y)));
+                        getBody().SetLinearVelocity(Utils.Convert(new Vector2(Math.Abs((Math.Sign(Velocity.X)) * currentMaxSpeed), Velocity.Y)));
                     }
                     
                     else
@@ -320,7 +319,7 @@ namespace BlushLibrary
                 }
                 if (Math.Abs(Velocity.X) >= currentMaxSpeed * maxSpeedFactor)
                 {
-                    getBody().SetLinearVelocity(Utils.Convert(new Vector2((float)Math.Abs((Math.Sign(Velocity.X)) * currentMaxSpeed), Velocity.Y)));
+                    getBody().SetLinearVelocity(Utils.Convert(new Vector2(Math.Abs((Math.Sign(Velocity.X)) * currentMaxSpeed), Velocity.Y)));
                 }
                 
                 else
@@ -368,7 +367,7 @@ namespace BlushLibrary
                 }
                 if (Math.Abs(Velocity.X) >= currentMaxSpeed * maxSpeedFactor)
                 {
-                    getBody().SetLinearVelocity(Utils.Convert(new Vector2((float)Math.Abs((Math.Sign(Velocity.X)) * currentMaxSpeed) * -1, Velocity.Y)));
+                    getBody().SetLinearVelocity(Utils.Convert(new Vector2(Math.Abs((Math.Sign(Velocity.X)) * currentMaxSpeed) * -1, Velocity.Y)));
                 }
                 
                 else
@@ -407,7 +406,7 @@ namespace BlushLibrary
                 // after the state is set, so getAnimation picks the jump animation.
                 getAnimation().TimeArrayIndex = 0;
                 
-                Vector2 jumpForce = new Vector2(0, -10 * (float)maxJumpFactor);
+                Vector2 jumpForce = new Vector2(0, -10 * maxJumpFactor);
                 getBody().ApplyImpulse(Utils.Convert(jumpForce), Utils.Convert(Position));
                 jumpCoolDown = JUMP_COOLDOWN;
             }
@@ -440,7 +439,7 @@ namespace BlushLibrary
         {
             if (Velocity.Y < -2)
             {
-                Vector2 dampJump = new Vector2(0, 4 * (float)maxJumpFactor);
+                Vector2 dampJump = new Vector2(0, 4 * maxJumpFactor);
                 getBody().ApplyImpulse(Utils.Convert(dampJump), Utils.Convert(Position));
             }
         }

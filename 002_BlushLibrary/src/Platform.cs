@@ -132,7 +132,7 @@ namespace BlushLibrary
             if (this.shapes.Count > 0)
                 this.shapes.Clear();
             PolygonDef platformShape = new PolygonDef();
-            platformShape.SetAsBox((float)(halfWidth), (float)(halfHeight));
+            platformShape.SetAsBox(halfWidth, halfHeight);
             platformShape.Density = density;
             platformShape.Friction = friction;
             platformShape.Restitution = restitution;
