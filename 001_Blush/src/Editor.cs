@@ -88,14 +88,14 @@ namespace Blush
             // Both operands are ints when screenH is an int, so the division truncates: with
             // screenH 720 the ratio is 1, not 1.666. Any caller relying on a fractional scale gets
             // a whole number.
-            return 1200 / GameEngine.screenH;
+            return Level.height / GameEngine.screenH;
         }
 
         //Given a position on the actual screen, get back where it is in editor-screen coordinates
         public static Vector2 translatePosition(Vector2 pos)
         {
             //Place it on the editor screen first
-            pos *= .1f;
+            pos *= Level.scale;
 
             //Then scale (to real screen size) it down to make it match the level size
             pos *= getEditorScale();
@@ -108,7 +108,7 @@ namespace Blush
         public static Vector2 untranslatePosition(Vector2 pos)
         {
             //Undo everything, isnt programming wonderful?
-            pos /= .1f;
+            pos /= Level.scale;
             pos /= getEditorScale();
 
             return pos;

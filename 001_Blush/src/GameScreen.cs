@@ -80,11 +80,11 @@ namespace Blush
             // 1600x1200 level, at 0.1 of that scale, would no longer cover the screen height.
             // Example: scale 10, zoomLevel 5.1 gives 1200*4.9*0.1 = 588 pixels, so on a 720 high
             // screen the step is reverted.
-            if (((1200 * (scale - zoomLevel) * 0.1f) < GameEngine.screenH))
+            if (((Level.height * (scale - zoomLevel) * Level.scale) < GameEngine.screenH))
                 zoomLevel -= zoomSpeed;
             // The same test for width against the 1600 unit level width; the step is undone at
             // most once.
-            else if ((1600 * (scale - zoomLevel) * 0.1f) < GameEngine.screenW)
+            else if ((Level.width * (scale - zoomLevel) * Level.scale) < GameEngine.screenW)
                 zoomLevel -= zoomSpeed;
 
         }
@@ -119,14 +119,14 @@ namespace Blush
             zoomLevel += zoomSpeed;
             // Each pass adds one zoom step until the level would no longer fill the screen height
             // or width; that step is taken back and zoomLocked is set.
-            if (((1200 * (scale - zoomLevel) * 0.1f) < GameEngine.screenH))
+            if (((Level.height * (scale - zoomLevel) * Level.scale) < GameEngine.screenH))
             {
                 zoomLevel -= zoomSpeed;
                 zoomLocked = true;
                 
                 
             }
-            else if ((1600 * (scale - zoomLevel) * 0.1f) < GameEngine.screenW)
+            else if ((Level.width * (scale - zoomLevel) * Level.scale) < GameEngine.screenW)
             {
                 zoomLevel -= zoomSpeed;
                 zoomLocked = true;
@@ -165,23 +165,23 @@ namespace Blush
         /// </summary>
         private static void clampCamera()
         {
-            float visibleWBounds = GameEngine.screenW / 0.1f / getScale();
+            float visibleWBounds = GameEngine.screenW / Level.scale / getScale();
             // Visible level extent in level units: screen pixels divided by 0.1 * getScale().
             // Example: scale 10, zoom 5 shows 1280 / 0.5 = 2560 units wide.
-            float visibleHBounds = GameEngine.screenH / (0.1f * getScale());
+            float visibleHBounds = GameEngine.screenH / (Level.scale * getScale());
 
             // Offsets are in screen pixels, so they are divided by 0.1 * getScale() to compare
             // against the 1600 unit level width, and the right edge is clamped back into pixels.
-            if ((cameraHOffset / (0.1f * getScale())) + visibleWBounds > 1600)
-                cameraHOffset = ((1600 - visibleWBounds) * (0.1f * getScale()));
+            if ((cameraHOffset / (Level.scale * getScale())) + visibleWBounds > Level.width)
+                cameraHOffset = ((Level.width - visibleWBounds) * (Level.scale * getScale()));
             // The camera never scrolls past the level's left or top edge. This clamp runs last,
             // so a view larger than the level starts at its edge.
             if (cameraHOffset < 0)
                 cameraHOffset = 0;
 
             // The same clamping as horizontal, against the 1200 unit level height.
-            if ((cameraVOffset / (0.1f * getScale())) + visibleHBounds > 1200)
-                cameraVOffset = ((1200 - visibleHBounds) * (0.1f * getScale()));
+            if ((cameraVOffset / (Level.scale * getScale())) + visibleHBounds > Level.height)
+                cameraVOffset = ((Level.height - visibleHBounds) * (Level.scale * getScale()));
             if (cameraVOffset < 0)
                 cameraVOffset = 0;
 
@@ -250,7 +250,7 @@ namespace Blush
             {
                 // The background is drawn at twice the object scale and at layer 1.0, so it sorts
                 // first and sits behind everything else.
-                spriteBatch.Draw(levelRef.Background, new Vector2(0, 0) - cameraOffset, null, Color.White, 0f, new Vector2(0, 0), getScale()*0.1f*2, SpriteEffects.None, 1.0f);
+                spriteBatch.Draw(levelRef.Background, new Vector2(0, 0) - cameraOffset, null, Color.White, 0f, new Vector2(0, 0), getScale()*Level.scale*2, SpriteEffects.None, 1.0f);
             }
                 //draw bottom display behind level as well.
                 int errorCorrector = 100;
@@ -287,7 +287,7 @@ namespace Blush
                         // which is used for the sign message after the loop.
                         c = go as Character;
                         
-                        spriteBatch.Draw(txt, drawLocation, rect, Color.White, 0f, origin, getScale() * 0.1f*scaleMult, go.DrawEffect, layer);
+                        spriteBatch.Draw(txt, drawLocation, rect, Color.White, 0f, origin, getScale() * Level.scale*scaleMult, go.DrawEffect, layer);
 
                         if (((Character)go).YellowJump && go.Velocity != new Vector2(0, 0))
                         {
@@ -304,7 +304,7 @@ namespace Blush
                                 Color trailColor = new Color(255f, 255f, 255f, 0.1f * h);
                                 // Trail copies sit 0.09 to 0.1 layers deeper than the character, so
                                 // with BackToFront they draw behind it.
-                                spriteBatch.Draw(txt, location, rect, trailColor, 0f, origin, getScale() * 0.1f*scaleMult, go.DrawEffect, layer + 0.09f + 0.001f * h);
+                                spriteBatch.Draw(txt, location, rect, trailColor, 0f, origin, getScale() * Level.scale*scaleMult, go.DrawEffect, layer + 0.09f + 0.001f * h);
                                 h--;
                             }
                         }
@@ -319,8 +319,8 @@ namespace Blush
                         // The back uses the body's frame origin and no source rectangle, so it
                         // only lines up when both textures share frame layout; 1.1 enlarges
                         // buckets over other objects.
-                        spriteBatch.Draw(back.Texture, (getScale() * go.Position) + getScale() *back.Offset + new Vector2(0, 1) - cameraOffset, null, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, 1.1f * getScale() * 0.1f*scaleMult, go.DrawEffect, back.Layer);
-                        spriteBatch.Draw(txt, actualLocation +getScale()*offset, rect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, 1.1f * getScale() * 0.1f*scaleMult, go.DrawEffect, layer);
+                        spriteBatch.Draw(back.Texture, (getScale() * go.Position) + getScale() *back.Offset + new Vector2(0, 1) - cameraOffset, null, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, 1.1f * getScale() * Level.scale*scaleMult, go.DrawEffect, back.Layer);
+                        spriteBatch.Draw(txt, actualLocation +getScale()*offset, rect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, 1.1f * getScale() * Level.scale*scaleMult, go.DrawEffect, layer);
                         if (b.SplashAnimations.Count > 0)
                         {
                             foreach (Animation splash in b.SplashAnimations)
@@ -329,7 +329,7 @@ namespace Blush
                                 // origin is recomputed per splash and is not restored, but later
                                 // objects compute their own origin fresh.
                                 origin = new Vector2(splash.Texture.Width / (2 * splash.FrameCount), splash.Texture.Height / 2);
-                                spriteBatch.Draw(splash.Texture, actualLocation + getScale() * splash.Offset, splash.ViewRect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, 1.1f * getScale() * 0.1f*splash.Scale, go.DrawEffect, splash.Layer);
+                                spriteBatch.Draw(splash.Texture, actualLocation + getScale() * splash.Offset, splash.ViewRect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, 1.1f * getScale() * Level.scale*splash.Scale, go.DrawEffect, splash.Layer);
                             }
                         }
                     }
@@ -422,24 +422,24 @@ namespace Blush
                                     // Vertical is a bool, so one of the first two branches is
                                     // always taken and the final else never runs.
                                     if (!p.Vertical)
-                                        directionalOffset += new Vector2(getScale() * 0.1f * effects.Scale * (txt.Width / 2 - (effectText.Width / (9.3f * effects.FrameCount))), 0);
+                                        directionalOffset += new Vector2(getScale() * Level.scale * effects.Scale * (txt.Width / 2 - (effectText.Width / (9.3f * effects.FrameCount))), 0);
                                     else if (p.Vertical)
                                     {
                                         effectOrigin += new Vector2(30, 0);
                                         // Changes the platform's own rotation drawn below, not the
                                         // effect's.
                                         rotation *= -1;
-                                        directionalOffset += new Vector2(getScale() * 0.1f * effects.Scale * (13 * txt.Height / 6), 0);
+                                        directionalOffset += new Vector2(getScale() * Level.scale * effects.Scale * (13 * txt.Height / 6), 0);
 
                                     }
                                     else
-                                        directionalOffset += new Vector2(getScale() * 0.1f * effects.Scale * (effectText.Width / (3.5f * effects.FrameCount)), 0) * -1;
+                                        directionalOffset += new Vector2(getScale() * Level.scale * effects.Scale * (effectText.Width / (3.5f * effects.FrameCount)), 0) * -1;
 
                                 }
                                 else if (p.Color == GameObj.objectColor.Blue)
                                 {
                                     if (!p.Vertical)
-                                        directionalOffset += new Vector2(0, getScale() * 0.1f * effects.Scale * (effectText.Height / (3.5f)));
+                                        directionalOffset += new Vector2(0, getScale() * Level.scale * effects.Scale * (effectText.Height / (3.5f)));
                                     else
                                     {
                                         float measurement = 1;
@@ -450,19 +450,19 @@ namespace Blush
                                         else if (p.PlatformSize == 2)
                                             measurement = 3.2f;
                                         effectOrigin += new Vector2(0, measurement * 30);
-                                        directionalOffset += new Vector2(0, getScale() * 0.1f * effects.Scale * (txt.Height / 2));
+                                        directionalOffset += new Vector2(0, getScale() * Level.scale * effects.Scale * (txt.Height / 2));
                                     }
                                 }
                                 else if (p.Color == GameObj.objectColor.Red)
                                 {
                                     if (p.Vertical && p.FanDirection == Platform.fanDirection.Down)
-                                        directionalOffset += new Vector2(-1 * (getScale() * 0.1f * effects.Scale * effectText.Width / (2 * effects.FrameCount)), 0);
+                                        directionalOffset += new Vector2(-1 * (getScale() * Level.scale * effects.Scale * effectText.Width / (2 * effects.FrameCount)), 0);
                                     else if (p.Vertical && p.FanDirection == Platform.fanDirection.Up)
-                                        directionalOffset += new Vector2(getScale() * 0.1f * effects.Scale * effectText.Width / (2 * effects.FrameCount), 0);
+                                        directionalOffset += new Vector2(getScale() * Level.scale * effects.Scale * effectText.Width / (2 * effects.FrameCount), 0);
                                     else if (!p.Vertical && p.FanDirection == Platform.fanDirection.Left)
-                                        directionalOffset += new Vector2(0, -1 * (getScale() * 0.1f * effects.Scale * effectText.Height / 2));
+                                        directionalOffset += new Vector2(0, -1 * (getScale() * Level.scale * effects.Scale * effectText.Height / 2));
                                     else if (!p.Vertical && p.FanDirection == Platform.fanDirection.Right)
-                                        directionalOffset += new Vector2(0, getScale() * 0.1f * effects.Scale * effectText.Height / 2);
+                                        directionalOffset += new Vector2(0, getScale() * Level.scale * effects.Scale * effectText.Height / 2);
 
                                    
                                 }
@@ -471,17 +471,17 @@ namespace Blush
                                 // The offset is scaled by direction only; effects.Offset is then
                                 // added separately.
                                 Vector2 effectLocation = getScale() * go.Position - cameraOffset + directionalOffset * effectDirection;
-                                spriteBatch.Draw((effectText), effectLocation + getScale() * effects.Offset, effectRect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), drawRotation, effectOrigin, getScale() * 0.1f * effects.Scale, go.DrawEffect, effects.Layer);
+                                spriteBatch.Draw((effectText), effectLocation + getScale() * effects.Offset, effectRect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), drawRotation, effectOrigin, getScale() * Level.scale * effects.Scale, go.DrawEffect, effects.Layer);
 
                             }
                         
-                        spriteBatch.Draw(txt, drawLocation, rect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, getScale() * 0.1f*scaleMult, go.DrawEffect, layer);
+                        spriteBatch.Draw(txt, drawLocation, rect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, getScale() * Level.scale*scaleMult, go.DrawEffect, layer);
                         
                     }
 
                     else
                     {
-                        spriteBatch.Draw(txt, getScale() * go.Position - cameraOffset, rect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, getScale() * 0.1f*scaleMult, go.DrawEffect, layer);
+                        spriteBatch.Draw(txt, getScale() * go.Position - cameraOffset, rect, new Color((byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255), (byte)MathHelper.Clamp(fadeFactor, 0, 255)), rotation, origin, getScale() * Level.scale*scaleMult, go.DrawEffect, layer);
 
                     }
                     
@@ -499,7 +499,7 @@ namespace Blush
                         {
                             // Minimap draws use miniMapScale and a fixed screen anchor, ignoring
                             // camera and zoom, at 0.3 below the object's layer.
-                            spriteBatch.Draw(txt, (miniMapScale * go.Position) + miniMapOffset, rect, new Color(255,255,255,(int)(byte)MathHelper.Clamp(fadeFactor, 0, 255)), 0f, origin, (miniMapScale) * 0.1f*scaleMult, go.DrawEffect, (layer - .3f));
+                            spriteBatch.Draw(txt, (miniMapScale * go.Position) + miniMapOffset, rect, new Color(255,255,255,(int)(byte)MathHelper.Clamp(fadeFactor, 0, 255)), 0f, origin, (miniMapScale) * Level.scale*scaleMult, go.DrawEffect, (layer - .3f));
                         }
                         else if (go is Bucket)
                         {
@@ -507,8 +507,8 @@ namespace Blush
                             Bucket b = go as Bucket;
                             Animation back = b.BucketBack;
                             Vector2 actualLocation = go.Position;
-                            spriteBatch.Draw(back.Texture, (miniMapScale * actualLocation) + miniMapOffset, null, Color.White, 0f, new Vector2(back.Texture.Width / 2, back.Texture.Height / 2), (miniMapScale) * 0.1f*scaleMult, go.DrawEffect, back.Layer - .3f);
-                            spriteBatch.Draw(txt, (miniMapScale * actualLocation) + miniMapOffset, rect, Color.White, 0f, new Vector2(txt.Width / (2 * frames), txt.Height / 2), (miniMapScale) * 0.1f*scaleMult, go.DrawEffect, layer - .3f);
+                            spriteBatch.Draw(back.Texture, (miniMapScale * actualLocation) + miniMapOffset, null, Color.White, 0f, new Vector2(back.Texture.Width / 2, back.Texture.Height / 2), (miniMapScale) * Level.scale*scaleMult, go.DrawEffect, back.Layer - .3f);
+                            spriteBatch.Draw(txt, (miniMapScale * actualLocation) + miniMapOffset, rect, Color.White, 0f, new Vector2(txt.Width / (2 * frames), txt.Height / 2), (miniMapScale) * Level.scale*scaleMult, go.DrawEffect, layer - .3f);
                         }
                         else if (go is Platform)
                         {
@@ -535,7 +535,7 @@ namespace Blush
                                 //large
                                 markerTexture = genericLargePlatformTexture;
                             }
-                            spriteBatch.Draw(markerTexture, (miniMapScale * go.Position) + miniMapOffset, null, ((Platform)go).getGoalMicrosoftColor(), rotation, origin, (miniMapScale) * 0.1f*scaleMult, go.DrawEffect, minimapLayer);
+                            spriteBatch.Draw(markerTexture, (miniMapScale * go.Position) + miniMapOffset, null, ((Platform)go).getGoalMicrosoftColor(), rotation, origin, (miniMapScale) * Level.scale*scaleMult, go.DrawEffect, minimapLayer);
                         }
                     }
                     

@@ -495,8 +495,8 @@ namespace Blush
                     float W = ((i.getW() / 2) + (plat.getW() / 2));
                     // The overlap test widens the box by 10% of characterWidth in X and 10% of
                     // bucketHeight in Y, so the platform turns just before touching a neighbour.
-                    if ((Math.Abs(i.Position.X - plat.Position.X) < (W + Content.characterWidth * 0.1f))
-                        && (Math.Abs(i.Position.Y - plat.Position.Y) < (H + Content.bucketHeight * 0.1f)))
+                    if ((Math.Abs(i.Position.X - plat.Position.X) < (W + Content.characterWidth * Level.scale))
+                        && (Math.Abs(i.Position.Y - plat.Position.Y) < (H + Content.bucketHeight * Level.scale)))
                     {
                         // It reverses only when it is heading toward the neighbour, so a platform
                         // already moving away is not flipped back.
@@ -789,8 +789,8 @@ namespace Blush
                 {
                     float H = ((i.getH() / 2) + (plat.getH() / 2));
                     float W = ((i.getW() / 2) + (plat.getW() / 2));
-                    if ((Math.Abs(i.Position.Y - plat.Position.Y) < (H + Content.bucketHeight * 0.1f))
-                        && (Math.Abs(i.Position.X - plat.Position.X) < (W + Content.characterWidth * 0.1f)))
+                    if ((Math.Abs(i.Position.Y - plat.Position.Y) < (H + Content.bucketHeight * Level.scale))
+                        && (Math.Abs(i.Position.X - plat.Position.X) < (W + Content.characterWidth * Level.scale)))
                     {
                         //movable to the left// 
                         if ((plat.Position.X > i.Position.X) && ((Platform)plat).getPlatformDirection() < 0 ||

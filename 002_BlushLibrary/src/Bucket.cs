@@ -53,9 +53,9 @@ namespace BlushLibrary
         //Adds the shape of the bucket
         private void addShapes()
         {
-            this.width = Content.bucketWidth * 0.1f;
+            this.width = Content.bucketWidth * Level.scale;
             // The collision height is 93% of the sprite height.
-            this.height = Content.bucketHeight * 0.1f * 0.93f;
+            this.height = Content.bucketHeight * Level.scale * 0.93f;
 
             float w = this.width / 2;
 

@@ -68,8 +68,8 @@ namespace BlushLibrary
             this.lastBucket = false;
             this.allTouchedObjs = new List<GameObj>();
             // The Content dimensions are scaled by 0.1 into the units used for shapes.
-            width = Content.characterWidth * .1f;
-            height = Content.characterHeight * .1f;
+            width = Content.characterWidth * Level.scale;
+            height = Content.characterHeight * Level.scale;
             density = Content.characterDensity;
             friction = Content.characterFriction;
             restitution = Content.characterRestitution;

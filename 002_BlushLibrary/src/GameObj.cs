@@ -157,8 +157,8 @@ namespace BlushLibrary
         // in pixels
         public Vector2 PixelPosition
         {
-            get { return (Position / 0.1f); }
-            set { Position = value * 0.1f; }
+            get { return (Position / Level.scale); }
+            set { Position = value * Level.scale; }
         }
 
         // Returns the color of the GameObj (enum)

@@ -41,8 +41,8 @@ namespace BlushLibrary
         {
             this.type = objectType.Minion;
             // Content sizes are in pixels; 0.1 converts them to world units.
-            this.width = Content.minionWidth * 0.1f;
-            this.height = Content.minionHeight * 0.1f;
+            this.width = Content.minionWidth * Level.scale;
+            this.height = Content.minionHeight * Level.scale;
             this.density = Content.minionDensity;
             this.friction = Content.minionFriction;
             this.restitution = Content.minionRestitution;

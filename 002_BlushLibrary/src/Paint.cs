@@ -30,8 +30,8 @@ namespace BlushLibrary
         public Paint()
         {
             this.type = objectType.Glob;
-            this.width = Content.globWidth * .1f;
-            this.height = Content.globHeight * .1f;
+            this.width = Content.globWidth * Level.scale;
+            this.height = Content.globHeight * Level.scale;
             this.density = Content.globDensity;
             this.friction = Content.globFriction;
             this.restitution = Content.globRestitution;

@@ -53,8 +53,8 @@ namespace BlushLibrary
         {
             this.Position = position;
             this.Color = color;
-            this.width = Content.smallPlatformWidth * .1f;
-            this.height = Content.smallPlatformHeight * .1f;
+            this.width = Content.smallPlatformWidth * Level.scale;
+            this.height = Content.smallPlatformHeight * Level.scale;
             vertical = vert;
             // Swaps only if the platform is still wider than tall, so it never turns back into a
             // horizontal shape.
@@ -299,14 +299,14 @@ namespace BlushLibrary
         /// </summary>
         public Vector2 PixelNWBound
         {
-            get { return nwBound / .1f; }
-            set { nwBound = value * .1f; }
+            get { return nwBound / Level.scale; }
+            set { nwBound = value * Level.scale; }
         }
 
         public Vector2 PixelSEBound
         {
-            get { return seBound / .1f; }
-            set { seBound = value * .1f; }
+            get { return seBound / Level.scale; }
+            set { seBound = value * Level.scale; }
         }
 
         public fanDirection FanDirection
@@ -327,24 +327,24 @@ namespace BlushLibrary
                 platformSize = value;
                 if (platformSize == 0)  //small
                 {
-                    this.height = Content.smallPlatformHeight * .1f;
-                    this.width = Content.smallPlatformWidth * .1f;
+                    this.height = Content.smallPlatformHeight * Level.scale;
+                    this.width = Content.smallPlatformWidth * Level.scale;
                     if (vertical)
                         this.swapWH();
                     this.addSmallShapes();
                 }
                 else if (platformSize == 1) //med
                 {
-                    this.height = Content.medPlatformHeight * .1f;
-                    this.width = Content.medPlatformWidth * .1f;
+                    this.height = Content.medPlatformHeight * Level.scale;
+                    this.width = Content.medPlatformWidth * Level.scale;
                     if (vertical)
                         this.swapWH();
                     this.addMediumShapes();
                 }
                 else   //large
                 {
-                    this.height = Content.largePlatformHeight * .1f;
-                    this.width = Content.largePlatformWidth * .1f;
+                    this.height = Content.largePlatformHeight * Level.scale;
+                    this.width = Content.largePlatformWidth * Level.scale;
                     if (vertical)
                         this.swapWH();
                     this.addLargeShapes();

@@ -37,8 +37,8 @@ namespace BlushLibrary
             type = objectType.Sign;
             // Texture dimensions are scaled by 0.1 to physics units; a 200 pixel wide texture
             // gives a 20 unit wide sensor.
-            width = Content.signWidth * .1f;
-            height = Content.signHeight * .1f;
+            width = Content.signWidth * Level.scale;
+            height = Content.signHeight * Level.scale;
             // Density, friction and restitution are zero because the box is only a sensor and
             // never pushes bodies.
             density = 0;

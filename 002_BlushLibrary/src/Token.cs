@@ -34,8 +34,8 @@ namespace BlushLibrary
             type = objectType.Token;
             // Texture size is scaled by 0.1 into physics units, so a 100 pixel token becomes 10
             // units.
-            width = Content.tokenWidth * .1f;
-            height = Content.tokenHeight * .1f;
+            width = Content.tokenWidth * Level.scale;
+            height = Content.tokenHeight * Level.scale;
             density = 0;
             friction = 0;
             restitution = 0;
